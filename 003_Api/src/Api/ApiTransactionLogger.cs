@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using Newtonsoft.Json;
+
+namespace TorveRix.Sdk.Api
+{
+    public class ApiTransactionLogger
+    {
+        private const string LogFileName = "WindowsSDK_JSON.log";
+
+        private static string ConfigFilePathTransactions =>
+            $"{Environment.GetFolderPath(Environment.SpecialFolder.UserProfile)}{Path.DirectorySeparatorChar}{LogFileName}";
+
+        public static void LogJsonPost(string url, string path, object data, bool isResponse)
+        {
+            if (!File.Exists(ConfigFilePathTransactions))
+            {
+                using (File.Create(ConfigFilePathTransactions))
+                {
+                }
+            }
+
+            path = string.IsNullOrEmpty(path) ? string.Empty : path;
+
+            try
+            {
+                using (var fs = new FileStream(ConfigFilePathTransactions, FileMode.Append, FileAccess.Write))
+                {
+                    var sw = new StreamWriter(fs);
+
+                    sw.WriteLine(
+                        $@"{DateTime.Now} POST {(isResponse ? "RESPONSE" : "REQUEST ")} URL: {url}{Environment.NewLine} PATH: {path}{Environment.NewLine} BODY: {JsonConvert.SerializeObject(data)}");
+                    sw.WriteLine(
+                        "--------------------------------------------------------------------------------------------------------------------------------------------------------------------------\r\n");
+                    sw.Close();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        public static void LogJsonGet(string url, string path, object data, bool isResponse)
+        {
+            if (!File.Exists(ConfigFilePathTransactions))
+            {
+                using (File.Create(ConfigFilePathTransactions))
+                {
+                }
+            }
+
+            path = string.IsNullOrEmpty(path) ? string.Empty : path;
+
+            try
+            {
+                using (var fs = new FileStream(ConfigFilePathTransactions, FileMode.Append, FileAccess.Write))
+                {
+                    var sw = new StreamWriter(fs);
+
+                    sw.WriteLine(
+                        $@"{DateTime.Now} GET {(isResponse ? "RESPONSE" : "REQUEST ")} URL: {url}{Environment.NewLine} PATH: {path}{Environment.NewLine} BODY: {JsonConvert.SerializeObject(data)}");
+                    sw.WriteLine(
+                        "--------------------------------------------------------------------------------------------------------------------------------------------------------------------------\r\n");
+                    sw.Close();
+                }
+            }
+            catch
+            {
+            }
+        }
+    }
+}

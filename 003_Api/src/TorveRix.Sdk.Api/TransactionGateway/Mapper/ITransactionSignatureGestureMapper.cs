@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using TorveRix.Sdk.Api.TransactionGateway.Dto;
+
+namespace TorveRix.Sdk.Api.TransactionGateway.Mapper
+{
+    /// <summary>
+    /// Maps a single gesture/line to a list of points
+    /// </summary>
+    internal interface ITransactionSignatureGestureMapper
+    {
+        List<uint[]> ListFromApi(List<TransactionSignaturePoint> points);
+    }
+}

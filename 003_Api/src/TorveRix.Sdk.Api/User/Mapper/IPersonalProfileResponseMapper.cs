@@ -1,0 +1,18 @@
+using TorveRix.Sdk.Api.User.Dto;
+using TorveRix.Sdk.Api.User.Json;
+
+namespace TorveRix.Sdk.Api.User.Mapper
+{
+    /// <summary>
+    /// Interface for PersonalProfileResponse mapper.
+    /// </summary>
+    internal interface IPersonalProfileResponseMapper
+    {
+        /// <summary>
+        /// Maps Api object to Dto object.
+        /// </summary>
+        /// <param name="response">The Api object to map from.</param>
+        /// <returns>The mapped Dto object.</returns>
+        PersonalProfile FromPersonalProfileResponse(PersonalProfileResponse response);
+    }
+}

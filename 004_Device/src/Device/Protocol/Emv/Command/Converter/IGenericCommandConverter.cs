@@ -1,0 +1,8 @@
+namespace TorveRix.Sdk.Device.Protocol.Emv.Command.Converter
+{
+    internal interface IGenericCommandConverter
+    {
+        byte[] ToArray(GenericCommand command);
+        GenericCommand FromArray(byte[] data);
+    }
+}

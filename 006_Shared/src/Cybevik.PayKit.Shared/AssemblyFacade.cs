@@ -1,0 +1,32 @@
+using System.Linq;
+using System.Reflection;
+
+namespace TorveRix.Sdk.Shared
+{
+    internal class AssemblyFacade : IAssemblyFacade
+    {
+        public AssemblyName GetEntryAssemblyName()
+        {
+            return Assembly.GetEntryAssembly()?.GetName();
+        }
+
+        public string GetEntryAssemblyImageRuntimeVersion()
+        {
+            return Assembly.GetEntryAssembly()?.ImageRuntimeVersion;
+        }
+
+        public AssemblyName GetServiceAssemblyName()
+        {
+            var assemblyName = typeof(AssemblyFacade).Assembly.GetName();
+            return assemblyName;
+        }
+
+        public AssemblyTitleAttribute GetServiceAssemblyTitle()
+        {
+            var assembly = typeof(AssemblyFacade).Assembly;
+            return assembly
+                .GetCustomAttributes(typeof(AssemblyTitleAttribute), false)
+                .FirstOrDefault() as AssemblyTitleAttribute;
+        }
+    }
+}

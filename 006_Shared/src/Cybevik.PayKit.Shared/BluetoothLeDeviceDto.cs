@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Linq;
+using Windows.Devices.Bluetooth;
+
+namespace TorveRix.Sdk.Shared
+{
+    [ExcludeCodeCoverage]
+    internal class BluetoothLeDeviceDto : IBluetoothLeDeviceDto
+    {
+        private BluetoothLEDevice _device;
+
+        public IReadOnlyList<IGattDeviceServiceDto> Services { get; set; }
+
+        public BluetoothLEDevice Device
+        {
+            get => _device;
+            set
+            {
+                _device = value;
+                Services = _device
+                    .GetGattServicesAsync().GetResults()
+                    .Services
+                    .Select(service => new GattDeviceServiceDto { Service = service })
+                    .ToList();
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Threading.Tasks;
+using Windows.Devices.Bluetooth;
+namespace TorveRix.Sdk.Shared
+{
+    [ExcludeCodeCoverage]
+    internal class BluetoothLeDeviceFacade : IBluetoothLeDeviceFacade
+    {
+        public async Task<IBluetoothLeDeviceDto> FromIdAsync(string id)
+        {
+            var device = await BluetoothLEDevice.FromIdAsync(id);
+
+            return new BluetoothLeDeviceDto { Device = device };
+        }
+    }
+}

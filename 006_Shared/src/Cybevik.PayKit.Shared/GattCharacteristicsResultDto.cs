@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Linq;
+using Windows.Devices.Bluetooth.GenericAttributeProfile;
+
+namespace TorveRix.Sdk.Shared
+{
+    [ExcludeCodeCoverage]
+    internal class GattCharacteristicsResultDto : IGattCharacteristicsResultDto
+    {
+        private GattCharacteristicsResult _result;
+
+        public GattCharacteristicsResult Result
+        {
+            get => _result;
+            set
+            {
+                _result = value;
+
+                Status = _result.Status;
+                Characteristics = _result.Characteristics.Select(characteristic => new GattCharacteristicFacade { Characteristic = characteristic }).ToList();
+            }
+        }
+
+        public GattCommunicationStatus Status { get; set; }
+
+        public IReadOnlyList<IGattCharacteristicFacade> Characteristics { get; set; }
+    }
+}

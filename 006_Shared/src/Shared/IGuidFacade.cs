@@ -1,0 +1,7 @@
+namespace TorveRix.Sdk.Shared
+{
+    internal interface IGuidFacade
+    {
+        string NewGuidString();
+    }
+}

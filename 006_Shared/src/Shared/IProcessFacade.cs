@@ -1,0 +1,7 @@
+namespace TorveRix.Sdk.Shared
+{
+    internal interface IProcessFacade
+    {
+        IFileVersionInfoFacade GetCurrentProcessFileVersionInfo();
+    }
+}
