@@ -9,7 +9,7 @@ namespace TorveRix.Sdk.Api
         private const string LogFileName = "WindowsSDK_JSON.log";
 
         private static string ConfigFilePathTransactions =>
-            $"{Environment.GetFolderPath(Environment.SpecialFolder.UserProfile)}{Path.DirectorySeparatorChar}{LogFileName}";
+            $"{System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile)}{Path.DirectorySeparatorChar}{LogFileName}";
 
         public static void LogJsonPost(string url, string path, object data, bool isResponse)
         {
@@ -29,7 +29,7 @@ namespace TorveRix.Sdk.Api
                     var sw = new StreamWriter(fs);
 
                     sw.WriteLine(
-                        $@"{DateTime.Now} POST {(isResponse ? "RESPONSE" : "REQUEST ")} URL: {url}{Environment.NewLine} PATH: {path}{Environment.NewLine} BODY: {JsonConvert.SerializeObject(data)}");
+                        $@"{DateTime.Now} POST {(isResponse ? "RESPONSE" : "REQUEST ")} URL: {url}{System.Environment.NewLine} PATH: {path}{System.Environment.NewLine} BODY: {JsonConvert.SerializeObject(data)}");
                     sw.WriteLine(
                         "--------------------------------------------------------------------------------------------------------------------------------------------------------------------------\r\n");
                     sw.Close();
@@ -58,7 +58,7 @@ namespace TorveRix.Sdk.Api
                     var sw = new StreamWriter(fs);
 
                     sw.WriteLine(
-                        $@"{DateTime.Now} GET {(isResponse ? "RESPONSE" : "REQUEST ")} URL: {url}{Environment.NewLine} PATH: {path}{Environment.NewLine} BODY: {JsonConvert.SerializeObject(data)}");
+                        $@"{DateTime.Now} GET {(isResponse ? "RESPONSE" : "REQUEST ")} URL: {url}{System.Environment.NewLine} PATH: {path}{System.Environment.NewLine} BODY: {JsonConvert.SerializeObject(data)}");
                     sw.WriteLine(
                         "--------------------------------------------------------------------------------------------------------------------------------------------------------------------------\r\n");
                     sw.Close();

@@ -5,17 +5,17 @@ namespace TorveRix.Sdk.Shared {
     {
         public string GetMachineName()
         {
-            return Environment.MachineName;
+            return System.Environment.MachineName;
         }
 
         public string GetSystemName()
         {
-            return Environment.OSVersion.Platform.ToString();
+            return System.Environment.OSVersion.Platform.ToString();
         }
 
         public string GetOSVersion()
         {
-            return Environment.OSVersion.VersionString;
+            return System.Environment.OSVersion.VersionString;
         }
     }
 }

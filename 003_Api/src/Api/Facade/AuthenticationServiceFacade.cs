@@ -7,7 +7,6 @@ using TorveRix.Sdk.Api.Authentication.Json;
 using TorveRix.Sdk.Api.Authentication.OAuth;
 using TorveRix.Sdk.Api.Emv;
 using TorveRix.Sdk.Api.Emv.Dto;
-using TorveRix.Sdk.Api.Emv.Json;
 using TorveRix.Sdk.Api.Transaction;
 using TorveRix.Sdk.Api.Transaction.Dto;
 using TorveRix.Sdk.Api.Transaction.Json;

@@ -5,7 +5,7 @@ using TorveRix.Sdk.Api.Client;
 using TorveRix.Sdk.Api.Transaction.Dto;
 using TorveRix.Sdk.Api.Transaction.Json;
 using TorveRix.Sdk.Api.Transaction.Mapper;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Api.Transaction
 {

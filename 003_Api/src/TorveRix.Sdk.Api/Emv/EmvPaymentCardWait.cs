@@ -18,13 +18,13 @@ namespace TorveRix.Sdk.Api.Emv
 
     internal class EmvPaymentCardWait : IEmvPaymentCardWait
     {
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public ITransactionCommandResponseMapper TransactionCommandResponseMapper { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public ITransactionGatewayService TransactionGatewayService { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public ICardStatusResponseConverter CardStatusResponseConverter { get; set; }
 
         public async Task<SendResponsesResponse> Handle(ICardReader cardReader, string serverTransactionId, StartResponse response, CancellationToken cancelPaymentToken, Action<PaymentStatus, string> setStatus)
@@ -52,7 +52,7 @@ namespace TorveRix.Sdk.Api.Emv
 
             var sendResponsesResponse =
                 await TransactionGatewayService.SendResponses(
-                    new SendResponsesRequest {
+                    new TransactionGateway.Dto.SendResponsesRequest {
                         ServerTransactionId = serverTransactionId,
                         CommandResponses = cardWaitResponses
                     },

@@ -15,9 +15,9 @@ namespace TorveRix.Sdk.Api.Emv
 
     internal class EmvPaymentSendResponses : IEmvPaymentSendResponses
     {
-        [Unity.Attributes.Dependency] public ITransactionCommandResponseMapper TransactionCommandResponseMapper { get; set; }
+        [Unity.Dependency] public ITransactionCommandResponseMapper TransactionCommandResponseMapper { get; set; }
 
-        [Unity.Attributes.Dependency] public ITransactionGatewayService TransactionGatewayService { get; set; }
+        [Unity.Dependency] public ITransactionGatewayService TransactionGatewayService { get; set; }
 
         public async Task<SendResponsesResponse> Handle(ICardReader cardReader, string serverTransactionId, StartResponse txgwResponse, CancellationToken cancelPaymentToken)
         {
@@ -32,7 +32,7 @@ namespace TorveRix.Sdk.Api.Emv
 
             var sendResponsesResponse =
                 await TransactionGatewayService.SendResponses(
-                    new SendResponsesRequest
+                    new TransactionGateway.Dto.SendResponsesRequest
                     {
                         ServerTransactionId = serverTransactionId,
                         CommandResponses = readerCommandReplies

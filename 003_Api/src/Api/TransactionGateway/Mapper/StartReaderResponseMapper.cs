@@ -1,6 +1,6 @@
 using TorveRix.Sdk.Api.TransactionGateway.Dto;
 using TorveRix.Sdk.Api.TransactionGateway.Json.Transaction;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Api.TransactionGateway.Mapper
 {

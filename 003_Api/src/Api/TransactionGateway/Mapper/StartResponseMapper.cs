@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using TorveRix.Sdk.Api.TransactionGateway.Dto;
 using TorveRix.Sdk.Api.TransactionGateway.Json.Transaction;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Api.TransactionGateway.Mapper
 {

@@ -1,6 +1,6 @@
 using TorveRix.Sdk.Api.User.Dto;
 using TorveRix.Sdk.Api.User.Json;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Api.User.Mapper
 {

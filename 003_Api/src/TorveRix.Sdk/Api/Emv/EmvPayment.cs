@@ -19,22 +19,22 @@ namespace TorveRix.Sdk.Api.Emv
         public const string StatusMessageInsertCard = "insert_card";
         public const string StatusMessagePleaseWait = "please_wait";
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public ITransactionGatewayService TransactionGatewayService { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IStartResponseMapper StartResponseMapper { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IEmvPaymentCardWait EmvPaymentCardWait { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IEmvPaymentSendResponses EmvPaymentSendResponses { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public IEmvPaymentSendSignature EmvPaymentSendSignature { get; set; }
 
-        [Unity.Attributes.Dependency]
+        [Unity.Dependency]
         public ITransactionCommandResponseMapper TransactionCommandResponseMapper { get; set; }
 
         private string _serverTransactionId;

@@ -14,9 +14,9 @@ namespace TorveRix.Sdk.Api.Emv
 
     internal class EmvPaymentSendSignature : IEmvPaymentSendSignature
     {
-        [Unity.Attributes.Dependency] public ITransactionSignatureMapper TransactionSignatureMapper { get; set; }
+        [Unity.Dependency] public ITransactionSignatureMapper TransactionSignatureMapper { get; set; }
 
-        [Unity.Attributes.Dependency] public ITransactionGatewayService TransactionGatewayService { get; set; }
+        [Unity.Dependency] public ITransactionGatewayService TransactionGatewayService { get; set; }
 
         public async Task<SendSignatureResponse> Handle(ICardReader cardReader, IEmvPaymentSignatureCallback signatureCallback, string serverTransactionId, Action<PaymentStatus, string> setStatus)
         {

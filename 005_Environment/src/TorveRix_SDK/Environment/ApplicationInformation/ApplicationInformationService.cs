@@ -1,5 +1,5 @@
 using System.Reflection;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Environment.ApplicationInformation
 {

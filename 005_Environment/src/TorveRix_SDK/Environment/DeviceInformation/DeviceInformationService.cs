@@ -1,7 +1,7 @@
 using TorveRix.Sdk.Environment.Wmi;
 using TorveRix.Sdk.Shared;
 using System.Collections.Generic;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Environment.DeviceInformation
 {

@@ -3,7 +3,7 @@ using TorveRix.Sdk.Environment.Wmi;
 using System;
 using System.Text;
 using TorveRix.Sdk.Shared;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Environment.DeviceInformation
 {

@@ -1,7 +1,7 @@
 using TorveRix.Sdk.Shared.Date;
 using System;
 using System.Device.Location;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Environment.Geo
 {

@@ -1,6 +1,6 @@
 using TorveRix.Sdk.Environment.Wmi;
 using System;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Environment.Net
 {

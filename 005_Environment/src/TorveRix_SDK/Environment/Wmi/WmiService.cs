@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Management;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Environment.Wmi
 {

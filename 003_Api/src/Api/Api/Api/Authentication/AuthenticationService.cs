@@ -8,7 +8,7 @@ using TorveRix.Sdk.Api.Authentication.OAuth;
 using TorveRix.Sdk.Api.Client;
 using TorveRix.Sdk.Shared.Date;
 using TorveRix.Sdk.Shared.Diagnostics;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Api.Authentication {
 

@@ -51,7 +51,7 @@ namespace TorveRix.Sdk.Api.CardReader
             {
                 case ConnectionType.Usb:
                     return "usb";
-                case ConnectionType.Bluetooth:
+                case ConnectionType.BluetoothGatt:
                     return "bluetooth";
                 default:
                     return "unknown";

@@ -7,7 +7,7 @@ using TorveRix.Sdk.Api.TransactionGateway.Json.Command;
 using TorveRix.Sdk.Device.Reader;
 using TorveRix.Sdk.Shared.Date;
 using TorveRix.Sdk.Shared.Diagnostics;
-using Unity.Attributes;
+using Unity;
 using Flurl;
 using Flurl.Http;
 

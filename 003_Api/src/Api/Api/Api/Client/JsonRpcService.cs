@@ -15,7 +15,7 @@ using TorveRix.Sdk.Environment.ApplicationInformation;
 using TorveRix.Sdk.Environment.DeviceInformation;
 using TorveRix.Sdk.Environment.Geo;
 using TorveRix.Sdk.Shared;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Api.Client
 {
@@ -23,28 +23,28 @@ namespace TorveRix.Sdk.Api.Client
     {
         private const string JsonRpcVersion = "2.0";
 
-        [Dependency]
+        [Unity.Dependency]
         public IGuidFacade GuidFacade { get; set; }
 
-        [Dependency]
+        [Unity.Dependency]
         public IGeoLocationService GeoLocationService { get; set; }
         
-        [Dependency]
+        [Unity.Dependency]
         public IGeoLocationRequestMapper GeoLocationMapper { get; set; }
 
-        [Dependency]
+        [Unity.Dependency]
         public IDeviceInformationService DeviceInformationService { get; set; }
         
-        [Dependency]
+        [Unity.Dependency]
         public IDeviceInformationRequestMapper DeviceInformationMapper { get; set; }
 
-        [Dependency]
+        [Unity.Dependency]
         public IApplicationInformationService ApplicationInformationService { get; set; }
         
-        [Dependency]
+        [Unity.Dependency]
         public IApplicationInformationRequestMapper ApplicationInformationMapper { get; set; }
 
-        [Dependency]
+        [Unity.Dependency]
         public ICardReaderInformationService CardReaderInformationService { get; set; }
 
         /// <inheritdoc />

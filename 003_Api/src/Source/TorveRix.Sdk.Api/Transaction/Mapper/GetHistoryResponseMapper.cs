@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Unity.Attributes;
+using Unity;
 using TorveRix.Sdk.Api.Transaction.Dto;
 using TorveRix.Sdk.Api.Transaction.Json;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Unity.Attributes;
+using Unity;
 using TorveRix.Sdk.Api.Transaction.Dto;
 using TorveRix.Sdk.Api.Transaction.Json;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using Unity.Attributes;
+using Unity;
 using TorveRix.Sdk.Api.Transaction.Dto;
 using TorveRix.Sdk.Api.Transaction.Json;
 using TorveRix.Sdk.Shared.Date;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Unity.Attributes;
+using Unity;
 using TorveRix.Sdk.Api.Transaction.Dto;
 using TorveRix.Sdk.Api.Transaction.Json;
 using TorveRix.Sdk.Shared.Date;

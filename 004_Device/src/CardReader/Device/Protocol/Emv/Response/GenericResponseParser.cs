@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using TorveRix.Sdk.Device.Net;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Device.Protocol.Emv.Response
 {

@@ -1,6 +1,6 @@
 using TorveRix.Sdk.Device.Protocol.Emv.Command;
 using TorveRix.Sdk.Device.Protocol.Emv.Command.Converter;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Device.Protocol.Emv.Command.Converter
 {

@@ -1,6 +1,6 @@
 using System;
 using TorveRix.Sdk.Device.Net;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Device.Protocol.Emv.Command.Converter
 {

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using TorveRix.Sdk.Device.Net;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Device.Protocol.Emv.Response.Converter
 {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using TorveRix.Sdk.Device.Protocol.Tlv.Parser;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Device.Protocol.Emv.Response.Converter
 {

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Unity.Attributes;
+using Unity;
 using BaseCommand = TorveRix.Sdk.Device.Protocol.Emv.Command.BaseCommand;
 
 namespace TorveRix.Sdk.Device.Reader

@@ -2,7 +2,7 @@ using TorveRix.Sdk.Device.Protocol.Emv.Response.Converter;
 using TorveRix.Sdk.Device.Reader.Connection;
 using System;
 using Unity;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Device.Reader
 {

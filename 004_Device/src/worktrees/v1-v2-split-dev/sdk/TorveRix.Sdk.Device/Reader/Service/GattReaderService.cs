@@ -1,7 +1,7 @@
 using TorveRix.Sdk.Shared;
 using System;
 using System.Threading.Tasks;
-using Unity.Attributes;
+using Unity;
 
 namespace TorveRix.Sdk.Device.Reader.Service
 {
