@@ -196,7 +196,7 @@ namespace Resto.Front.Api.TorveRixPlugin
                 };
                 var jsonStr = JsonConvert.SerializeObject(request);
                 PluginContext.Log.Info(jsonStr);
-                var url = "https://api.torverix.com/v0.1/me/transactions?transaction_code=" + response.TransactionCode;
+                var url = Properties.Settings.Default.TransactionLookupUrl + response.TransactionCode;
                 PluginContext.Log.Info(url);
                 var responseText = wc.DownloadString(url);
                 PluginContext.Log.Info(responseText);

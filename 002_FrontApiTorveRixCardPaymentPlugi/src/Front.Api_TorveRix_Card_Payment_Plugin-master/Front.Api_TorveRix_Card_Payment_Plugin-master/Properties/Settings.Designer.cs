@@ -101,5 +101,16 @@ namespace Resto.Front.Api.TorveRixPlugin.Properties
                 return ((string)(this["RefundUrl"]));
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://api.torverix.com/v0.1/me/transactions?transaction_code=")]
+        public string TransactionLookupUrl
+        {
+            get
+            {
+                return ((string)(this["TransactionLookupUrl"]));
+            }
+        }
     }
 }
