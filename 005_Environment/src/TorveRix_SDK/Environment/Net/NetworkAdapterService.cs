@@ -30,9 +30,9 @@ namespace TorveRix.Sdk.Environment.Net
             {
                 int propertyOffset = i * properties.Length;
                 string deviceId = wmiValues[propertyOffset];
-                string physicalAdapter = wmiValues[propertyOffset + 1];
-                string pnpDeviceId = wmiValues[propertyOffset + 2];
-                string macAddress = wmiValues[propertyOffset + 3];
+                string physicalAdapter = wmiValues[propertyOffset + 2];
+                string pnpDeviceId = wmiValues[propertyOffset + 3];
+                string macAddress = wmiValues[propertyOffset + 1];
 
                 // Must be a physical adapter.
                 if (!physicalAdapter.Equals("True", StringComparison.OrdinalIgnoreCase))

@@ -35,6 +35,7 @@ namespace TorveRix.Sdk.Device.Reader.Service
         public async Task InitializeAsync(IDeviceInformationDto device, CardReaderType cardReaderType)
         {
             Device = device ?? throw new ArgumentNullException(nameof(device));
+            ReaderType = cardReaderType;
 
             // Initialize Reader BluetoothLE device
             var bleDevice = await BluetoothLeDeviceFacade.FromIdAsync(device.Id).ConfigureAwait(false);
