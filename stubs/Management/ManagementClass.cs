@@ -52,7 +52,7 @@ namespace System.Management
             }
         }
 
-        /// <summary>One instance per processor package; ProcessorId is the CPUID leaf 1 EDX and EAX words in hex.</summary>
+        /// <summary>One instance per processor package; on x86 ProcessorId is the CPUID leaf 1 EDX and EAX words in hex.</summary>
         private static IEnumerable<ManagementBaseObject> Processors()
         {
             var blocks = Read("/proc/cpuinfo").Split(new[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries)
@@ -63,7 +63,7 @@ namespace System.Management
             {
                 if (!int.TryParse(Value(cpu, "cpu family"), out var family) || !int.TryParse(Value(cpu, "model"), out var model))
                 {
-                    yield return new ManagementBaseObject(("ProcessorId", ""));
+                    yield return new ManagementBaseObject(("ProcessorId", ArmMainId(cpu)));
                     continue;
                 }
 
@@ -75,6 +75,17 @@ namespace System.Management
                     .Aggregate(0u, (word, bit) => word | 1u << bit);
                 yield return new ManagementBaseObject(("ProcessorId", $"{edx:X8}{eax:X8}"));
             }
+        }
+
+        /// <summary>An ARM processor's main id register (MIDR) in hex, from its /proc/cpuinfo fields; else empty.</summary>
+        private static string ArmMainId(Dictionary<string, string> cpu)
+        {
+            var fields = new[] { "CPU implementer", "CPU variant", "CPU architecture", "CPU part", "CPU revision" }
+                .Select(key => Value(cpu, key)).ToArray();
+            if (fields.Any(field => field == ""))
+                return "";
+            var v = fields.Select(field => Convert.ToInt32(field, field.StartsWith("0x") ? 16 : 10)).ToArray();
+            return $"{v[0] << 24 | v[1] << 20 | (v[2] == 8 ? 0xF : v[2]) << 16 | v[3] << 4 | v[4]:X8}";
         }
 
         /// <summary>
