@@ -1,3 +1,5 @@
+using System.Configuration;
+
 namespace TorveRix.Sdk.Api
 {
     class ServiceConfiguration : IServiceConfiguration
@@ -8,6 +10,10 @@ namespace TorveRix.Sdk.Api
         public ServiceConfiguration()
         {
             SetEnvironmentType(EnvironmentType.Production);
+
+            // The application config's appSettings, when present, point the SDK elsewhere
+            ApiServiceUrl = ConfigurationManager.AppSettings["ApiServiceUrl"] ?? ApiServiceUrl;
+            TxgServiceUrl = ConfigurationManager.AppSettings["TxgServiceUrl"] ?? TxgServiceUrl;
         }
 
         public void SetEnvironmentType(EnvironmentType environmentType)
