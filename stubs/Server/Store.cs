@@ -21,7 +21,7 @@ namespace TorveRix.StubServer
         private ulong _lastEventId;
 
         public static string DefaultDataFile =>
-            Path.Combine(Path.GetDirectoryName(typeof(Store).Assembly.Location), "merchant.json");
+            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "merchant.json");
 
         /// <summary>The merchant account (shape of merchant.json).</summary>
         public JObject Account { get; }
