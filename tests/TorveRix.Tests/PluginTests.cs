@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using Microsoft.Win32;
 using Resto.Front.Api;
 using Resto.Front.Api.Exceptions;
@@ -7,17 +8,32 @@ using Resto.Front.Api.TorveRixPlugin;
 using Resto.Front.Host;
 using TorveRix.Sdk;
 using TorveRix.Sdk.Api.Emv.Dto;
+using TorveRix.Sdk.Api.Transaction.Dto;
+using TorveRix.Sdk.Api.Transaction.Json;
 using Xunit;
 
 namespace TorveRix.Tests
 {
+    [Collection("Backend")]
     public class PluginTests
     {
         private readonly ViewManager screen = new ViewManager();
         private readonly PaymentDataContext context = new PaymentDataContext();
         private string shutdownReason;
 
-        public PluginTests()
+        static PluginTests()
+        {
+            // Mono's settings provider reads the entry assembly's config, which the tests' AppDomain has none of:
+            // hand the plug-in's settings the applicationSettings of this App.config, as the host's config would.
+            var settings = (ApplicationSettingsBase)typeof(TorveRixPlugin).Assembly.GetType("Resto.Front.Api.TorveRixPlugin.Properties.Settings").GetProperty("Default").GetValue(null);
+            var section = (ClientSettingsSection)ConfigurationManager.GetSection("applicationSettings/Resto.Front.Api.TorveRixPlugin.Properties.Settings");
+            foreach (SettingElement setting in section.Settings)
+            {
+                settings[setting.Name] = setting.Value.ValueXml.InnerText;
+            }
+        }
+
+        public PluginTests(BackendFixture backend)
         {
             PluginContext.Initialize(new ConsoleLog(), new OperationService(typeof(TorveRixPlugin)), reason => shutdownReason = reason);
         }
@@ -43,6 +59,7 @@ namespace TorveRix.Tests
             var response = context.GetRollbackData<StartCardTransactionResponse>();
             Assert.Equal("receipt", response.ProcessingStatus);
             Assert.True(TorveRixPlugin.TorveRixConnected);
+            Assert.Contains("InProgress", screen.Shown);
             Assert.Contains("Signature verification: Is signature correct? -> yes", screen.Shown);
         }
 
@@ -55,6 +72,22 @@ namespace TorveRix.Tests
             Assert.Null(context.GetRollbackData());
         }
 
+        [Fact]
+        public void ReturnPaymentRefundsThePaidTransaction()
+        {
+            Pay(12.50m).ReturnPayment(12.50m, Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid(), null, null, null, screen, context);
+
+            Assert.Equal(TransactionStatus.Refunded, PaidTransaction().Status);
+        }
+
+        [Fact]
+        public void EmergencyCancelPaymentRefundsThePaidTransaction()
+        {
+            Pay(12.50m).EmergencyCancelPayment(12.50m, Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid(), null, null, null, screen, context);
+
+            Assert.Equal(TransactionStatus.Refunded, PaidTransaction().Status);
+        }
+
         private TorveRixPaymentProcessor Pay(decimal sum)
         {
             TorveRixPlugin.TorveRix = new TorveRixService();
@@ -62,6 +95,12 @@ namespace TorveRix.Tests
             var processor = new TorveRixPaymentProcessor();
             processor.Pay(sum, new Order(1m), Guid.NewGuid(), Guid.NewGuid(), null, null, PluginContext.Operations, null, screen, context);
             return processor;
+        }
+
+        private TransactionDetails PaidTransaction()
+        {
+            var code = context.GetRollbackData<StartCardTransactionResponse>().TransactionCode;
+            return TorveRixPlugin.TorveRix.TransactionInternal.GetDetailsAsync(new GetDetailsRequest { TransactionCode = code }).Result;
         }
     }
 }
