@@ -33,7 +33,7 @@ namespace TorveRix.Tests
             }
         }
 
-        public PluginTests(BackendFixture backend)
+        public PluginTests()
         {
             PluginContext.Initialize(new ConsoleLog(), new OperationService(typeof(TorveRixPlugin)), reason => shutdownReason = reason);
         }
