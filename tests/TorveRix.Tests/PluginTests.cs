@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Linq;
 using Microsoft.Win32;
 using Resto.Front.Api;
 using Resto.Front.Api.Exceptions;
@@ -10,12 +11,14 @@ using TorveRix.Sdk;
 using TorveRix.Sdk.Api.Emv.Dto;
 using TorveRix.Sdk.Api.Transaction.Dto;
 using TorveRix.Sdk.Api.Transaction.Json;
+using TorveRix.Stubs.WindowsRuntime;
 using Xunit;
 
 namespace TorveRix.Tests
 {
+    /// <summary>The plug-in hosted by the stand-in iikoFront host; payments behind the licence check, with the card already in the USB reader.</summary>
     [Collection("Backend")]
-    public class PluginTests
+    public class PluginTests : IDisposable
     {
         private readonly ViewManager screen = new ViewManager();
         private readonly PaymentDataContext context = new PaymentDataContext();
@@ -38,6 +41,8 @@ namespace TorveRix.Tests
             PluginContext.Initialize(new ConsoleLog(), new OperationService(typeof(TorveRixPlugin)), reason => shutdownReason = reason);
         }
 
+        public void Dispose() => SimulatedAirReader.Reset();
+
         [Fact]
         public void StartIsRefusedByTheLicenceAndThePluginShutsDown()
         {
@@ -54,13 +59,20 @@ namespace TorveRix.Tests
         [Fact]
         public void PayAuthenticatesPaysWithTheUsbReaderAndKeepsTheRollbackData()
         {
-            Pay(12.50m);
+            Pay(150m);
 
             var response = context.GetRollbackData<StartCardTransactionResponse>();
             Assert.Equal("receipt", response.ProcessingStatus);
             Assert.True(TorveRixPlugin.TorveRixConnected);
-            Assert.Contains("InProgress", screen.Shown);
-            Assert.Contains("Signature verification: Is signature correct? -> yes", screen.Shown);
+            Assert.Equal(new[] { "InProgress", "please_wait", "processing", "signature", "Signature verification: Is signature correct? -> yes", "approved" }, screen.Shown);
+            Assert.Equal(150m, PaidTransaction().Amount);
+        }
+
+        [Fact]
+        public void DeclinedPaymentFails()
+        {
+            Assert.Throws<PaymentActionFailedException>(() => Pay(5000m));
+            Assert.Null(context.GetRollbackData());
         }
 
         [Fact]
@@ -68,7 +80,8 @@ namespace TorveRix.Tests
         {
             screen.YesNoAnswer = false;
 
-            Assert.Throws<PaymentActionFailedException>(() => Pay(12.50m));
+            Assert.Throws<PaymentActionFailedException>(() => Pay(150m));
+            Assert.Contains("Signature verification: Is signature correct? -> no", screen.Shown);
             Assert.Null(context.GetRollbackData());
         }
 
@@ -92,6 +105,7 @@ namespace TorveRix.Tests
         {
             TorveRixPlugin.TorveRix = new TorveRixService();
             TorveRixPlugin.TorveRixConnected = false;
+            SimulatedAirReader.Attached.First(r => r.PortName != null).InsertCard();
             var processor = new TorveRixPaymentProcessor();
             processor.Pay(sum, new Order(1m), Guid.NewGuid(), Guid.NewGuid(), null, null, PluginContext.Operations, null, screen, context);
             return processor;
