@@ -64,7 +64,7 @@ namespace TorveRix.Tests
             var response = context.GetRollbackData<StartCardTransactionResponse>();
             Assert.Equal("receipt", response.ProcessingStatus);
             Assert.True(TorveRixPlugin.TorveRixConnected);
-            Assert.Equal(new[] { "InProgress", "please_wait", "processing", "signature", "Signature verification: Is signature correct? -> yes", "approved" }, screen.Shown);
+            Assert.Equal(new[] { "InProgress", "insert_card", "please_wait", "processing", "signature", "Signature verification: Is signature correct? -> yes", "please_wait", "approved" }, screen.Shown);
             Assert.Equal(150m, PaidTransaction().Amount);
         }
 
