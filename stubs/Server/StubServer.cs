@@ -55,6 +55,7 @@ namespace TorveRix.StubServer
         private Thread _thread;
 
         public Store Store { get; }
+        public Gateway Gateway { get; }
         public int Port { get; private set; }
         public string BaseUrl => "http://127.0.0.1:" + Port;
 
@@ -65,6 +66,7 @@ namespace TorveRix.StubServer
         public StubServer(Store store, int port = 0)
         {
             Store = store;
+            Gateway = new Gateway(store);
             Port = port;
             MapRoutes();
         }
@@ -87,6 +89,7 @@ namespace TorveRix.StubServer
             Map("GET", "/v0.1/me/transactions/history", true, History);
             Map("GET", "/v0.1/me/transactions", true, Details);
             Map("POST", "/v0.1/me/refund/{id}", true, Refund);
+            Map("POST", "/jsonrpc", false, Gateway.Handle); // the gateway checks the token in params.accesstoken
         }
 
         public void Start()
@@ -267,7 +270,6 @@ namespace TorveRix.StubServer
         private StubReply CashTransaction(StubRequest request)
         {
             var body = (JObject)request.Body;
-            var vatRates = Store.Account["vat_rates"].ToDictionary(v => (ulong)v["id"], v => (decimal)v["rate"]);
             var transaction = new StoredTransaction
             {
                 ClientTransactionId = (string)body["client_transaction_id"],
@@ -275,13 +277,7 @@ namespace TorveRix.StubServer
                 Amount = (decimal)body["amount"],
                 VatAmount = (decimal?)body["vat_amount"] ?? 0,
                 Location = body["location"] as JObject,
-                Products = (body["custom_items"] as JArray ?? new JArray()).Select(item => new StoredProduct
-                {
-                    Name = (string)item["title"],
-                    Quantity = (ulong)item["quantity"],
-                    PriceWithVat = (decimal)item["amount"],
-                    VatRate = (ulong?)item["vat_id"] is ulong vatId && vatRates.ContainsKey(vatId) ? vatRates[vatId] : 0
-                }).ToList()
+                Products = Products(Store, body["custom_items"])
             };
             Store.Add(transaction);
             return StubReply.Json(new JObject
@@ -291,6 +287,19 @@ namespace TorveRix.StubServer
                 ["transaction_code"] = transaction.TransactionCode,
                 ["client_time_created_at"] = transaction.Timestamp.UtcDateTime
             }, 201);
+        }
+
+        /// <summary>The products of a transaction from the custom items of a cash transaction or a checkout.</summary>
+        internal static List<StoredProduct> Products(Store store, JToken customItems)
+        {
+            var vatRates = store.Account["vat_rates"].ToDictionary(v => (ulong)v["id"], v => (decimal)v["rate"]);
+            return (customItems as JArray ?? new JArray()).Select(item => new StoredProduct
+            {
+                Name = (string)item["title"],
+                Quantity = (ulong)item["quantity"],
+                PriceWithVat = (decimal)item["amount"],
+                VatRate = (ulong?)item["vat_id"] is ulong vatId && vatRates.ContainsKey(vatId) ? vatRates[vatId] : 0
+            }).ToList();
         }
 
         private StubReply History(StubRequest request)

@@ -2,6 +2,8 @@
 // serial device and as a Bluetooth LE GATT device, reads the SDK's frames and answers as the reader does.
 // Its numbers are copies of the SDK's own (ReaderFinder, GattReaderService, GenericResponse, CommandModules,
 // ControlCommands, UnsolicitedMessageCommands, CardStatusResponse, Crc16); the stand-in does not reference the SDK.
+// The commands the transaction gateway sends (card wait, display text, protected session, EMV) have no numbers in the
+// SDK: they are chosen here and copied by the gateway stand-in (stubs/Server/Gateway.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,9 +45,20 @@ namespace TorveRix.Stubs.WindowsRuntime
         private const byte UnsolicitedModule = 0x02;
         private const byte ConfirmationOfControlCommands = 0x01;
         private const byte CardPresent = 0x01;
+        private const byte WaitForCard = 0x03;
+        private const byte EnterProtectedSession = 0x05;
+        private const byte LeaveProtectedSession = 0x06;
+        private const byte EmvModule = 0x03;
+        private const byte EmvTransaction = 0x01;
+        private const byte CvmPin = 0x01;
+        private const byte EnterPinNotification = 0x01;
+        private const int SessionTagLength = 5;
 
         private static readonly List<SimulatedAirReader> AttachedReaders = new List<SimulatedAirReader>();
         private readonly List<byte> _inbound = new List<byte>();
+        private readonly Random _random = new Random();
+        private byte[] _sessionTag;
+        private byte? _pendingCardWait;
 
         static SimulatedAirReader()
         {
@@ -93,6 +106,11 @@ namespace TorveRix.Stubs.WindowsRuntime
         public bool IsAwake { get; internal set; }
 
         public byte BatteryLevel { get; set; } = 87;
+
+        /// <summary>Number and application label of the card the reader reads once it is inserted.</summary>
+        public string CardNumber { get; set; } = "4761739001010119";
+
+        public string CardLabel { get; set; } = "VISA";
 
         public static IReadOnlyList<SimulatedAirReader> Attached
         {
@@ -142,9 +160,14 @@ namespace TorveRix.Stubs.WindowsRuntime
             AttachBluetooth();
         }
 
+        /// <summary>Inserts the card; a waiting card-wait command gets its answer now.</summary>
         public void InsertCard()
         {
             IsCardInserted = true;
+            var pending = _pendingCardWait;
+            _pendingCardWait = null;
+            if (pending.HasValue)
+                Send(Frame(pending.Value, ControlModule, WaitForCard, Success(0x00, CardPresent)));
         }
 
         public void RemoveCard()
@@ -234,11 +257,21 @@ namespace TorveRix.Stubs.WindowsRuntime
             }
 
             Send(Frame(sequenceId, AckNackModule, Ack, new byte[0]));
-            if (isProtected)
-                return; // commands of the protected (encrypted) session are not simulated yet
-
-            var data = new byte[frame.Length - 9];
+            var data = new byte[frame.Length - (isProtected ? 14 : 9)];
             Array.Copy(frame, 6, data, 0, data.Length);
+            if (isProtected)
+            {
+                var tag = frame.Skip(6 + data.Length).Take(SessionTagLength).ToArray();
+                var inSession = _sessionTag != null && tag.SequenceEqual(_sessionTag);
+                Send(ProtectedFrame(sequenceId, frame[4], frame[5], inSession ? HandleProtected(frame[4], frame[5], data) : new byte[] { 0x69, 0x85 }, tag));
+                return;
+            }
+
+            if (frame[4] == ControlModule && frame[5] == WaitForCard && !IsCardInserted)
+            {
+                _pendingCardWait = sequenceId; // answered by InsertCard
+                return;
+            }
             Send(Frame(sequenceId, frame[4], frame[5], Handle(frame[4], frame[5], data)));
         }
 
@@ -253,10 +286,36 @@ namespace TorveRix.Stubs.WindowsRuntime
                 case ControlModule << 8 | GetDeviceInfo:
                     return Success(DeviceInfoTlv());
                 case ControlModule << 8 | GetCardStatus:
+                case ControlModule << 8 | WaitForCard:
                     return Success(0x00, IsCardInserted ? CardPresent : (byte) 0x00);
+                case ControlModule << 8 | EnterProtectedSession:
+                    _sessionTag = new byte[SessionTagLength];
+                    _random.NextBytes(_sessionTag);
+                    return Success(_sessionTag);
+                case ControlModule << 8 | LeaveProtectedSession:
+                    _sessionTag = null;
+                    return Success();
                 default:
                     return Success();
             }
+        }
+
+        /// <summary>
+        /// Commands of the protected session. The EMV transaction asks for the PIN (an unsolicited EnterPin notification)
+        /// when the gateway chose PIN verification (data[0]) and answers TLV 5A (card number, BCD) and 50 (label).
+        /// </summary>
+        private byte[] HandleProtected(byte moduleId, byte commandId, byte[] data)
+        {
+            if (moduleId != EmvModule || commandId != EmvTransaction)
+                return Success();
+            if (!IsCardInserted)
+                return new byte[] { 0x6A, 0x82 };
+            if (data.Length > 0 && data[0] == CvmPin)
+                PushNotification(EnterPinNotification);
+
+            var pan = Enumerable.Range(0, CardNumber.Length / 2).Select(i => Convert.ToByte(CardNumber.Substring(2 * i, 2), 16)).ToArray();
+            var label = System.Text.Encoding.ASCII.GetBytes(CardLabel);
+            return Success(new byte[] { 0x5A, (byte) pan.Length }.Concat(pan).Concat(new[] { (byte) 0x50, (byte) label.Length }).Concat(label).ToArray());
         }
 
         /// <summary>TLV: C1 firmware (4 bytes), C7 serial number shifted left by 2 (6 bytes), CC battery, CE factory test.</summary>
@@ -276,6 +335,19 @@ namespace TorveRix.Stubs.WindowsRuntime
         private void Send(byte[] frame)
         {
             Link?.Invoke(frame);
+        }
+
+        /// <summary>A frame of the protected session: the header's bit 15 is set and the session tag follows the data.</summary>
+        private static byte[] ProtectedFrame(byte sequenceId, byte moduleId, byte commandId, byte[] data, byte[] tag)
+        {
+            var frame = Frame(sequenceId, moduleId, commandId, data.Concat(tag).ToArray());
+            var header = 0x8000 | data.Length + 2;
+            frame[1] = (byte) (header >> 8);
+            frame[2] = (byte) header;
+            var crc = Crc16(frame, 1, frame.Length - 4);
+            frame[frame.Length - 3] = (byte) (crc >> 8);
+            frame[frame.Length - 2] = (byte) crc;
+            return frame;
         }
 
         private static byte[] Frame(byte sequenceId, byte moduleId, byte commandId, byte[] data)
