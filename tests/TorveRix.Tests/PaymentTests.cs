@@ -107,6 +107,7 @@ namespace TorveRix.Tests
             var result = await service.CardPayment.MakePaymentUsingBluetoothReaderAsync(reader, this, _cancel.Token, Checkout(20));
 
             Assert.Equal("receipt", result.ProcessingStatus);
+            Assert.Equal(ReaderNotification.EnterPin, Assert.Single(_notifications));
             Assert.NotNull(_backend.Server.Store.Find(t => t.TransactionCode == result.TransactionCode));
         }
 
