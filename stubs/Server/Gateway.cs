@@ -211,7 +211,7 @@ namespace TorveRix.StubServer
                 TipAmount = decimal.Parse((string)checkout["tip_amount"] ?? "0", CultureInfo.InvariantCulture),
                 Currency = (string)checkout["currency"],
                 Location = checkout["location"] as JObject,
-                Products = StubServer.Products(_store, checkout["custom_items"])
+                Products = _store.Products(checkout["custom_items"])
             });
             var result = Final(tx, "approved_screen", "receipt", "Approved");
             result["transaction"] = new JObject { ["tx_code"] = transaction.TransactionCode };

@@ -15,7 +15,6 @@ namespace TorveRix.StubServer
         private readonly object _lock = new object();
         private readonly Dictionary<string, DateTimeOffset> _accessTokens = new Dictionary<string, DateTimeOffset>();
         private readonly HashSet<string> _refreshTokens = new HashSet<string>();
-        private readonly HashSet<string> _oneTimeTokens = new HashSet<string>();
         private readonly List<StoredTransaction> _transactions = new List<StoredTransaction>();
         private ulong _lastInternalId;
         private ulong _lastEventId;
@@ -67,12 +66,19 @@ namespace TorveRix.StubServer
                 return refreshToken != null && _refreshTokens.Remove(refreshToken);
         }
 
-        public string IssueOneTimeToken()
+        public string IssueOneTimeToken() => NewToken();
+
+        /// <summary>The products of a transaction from the custom items of a cash transaction or a checkout.</summary>
+        public List<StoredProduct> Products(JToken customItems)
         {
-            var token = NewToken();
-            lock (_lock)
-                _oneTimeTokens.Add(token);
-            return token;
+            var vatRates = Account["vat_rates"].ToDictionary(v => (ulong)v["id"], v => (decimal)v["rate"]);
+            return (customItems as JArray ?? new JArray()).Select(item => new StoredProduct
+            {
+                Name = (string)item["title"],
+                Quantity = (ulong)item["quantity"],
+                PriceWithVat = (decimal)item["amount"],
+                VatRate = (ulong?)item["vat_id"] is ulong vatId && vatRates.ContainsKey(vatId) ? vatRates[vatId] : 0
+            }).ToList();
         }
 
         /// <summary>Records a transaction: gives it an id, a transaction code, an internal id, a time and its first event.</summary>

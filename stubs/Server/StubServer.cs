@@ -277,7 +277,7 @@ namespace TorveRix.StubServer
                 Amount = (decimal)body["amount"],
                 VatAmount = (decimal?)body["vat_amount"] ?? 0,
                 Location = body["location"] as JObject,
-                Products = Products(Store, body["custom_items"])
+                Products = Store.Products(body["custom_items"])
             };
             Store.Add(transaction);
             return StubReply.Json(new JObject
@@ -287,19 +287,6 @@ namespace TorveRix.StubServer
                 ["transaction_code"] = transaction.TransactionCode,
                 ["client_time_created_at"] = transaction.Timestamp.UtcDateTime
             }, 201);
-        }
-
-        /// <summary>The products of a transaction from the custom items of a cash transaction or a checkout.</summary>
-        internal static List<StoredProduct> Products(Store store, JToken customItems)
-        {
-            var vatRates = store.Account["vat_rates"].ToDictionary(v => (ulong)v["id"], v => (decimal)v["rate"]);
-            return (customItems as JArray ?? new JArray()).Select(item => new StoredProduct
-            {
-                Name = (string)item["title"],
-                Quantity = (ulong)item["quantity"],
-                PriceWithVat = (decimal)item["amount"],
-                VatRate = (ulong?)item["vat_id"] is ulong vatId && vatRates.ContainsKey(vatId) ? vatRates[vatId] : 0
-            }).ToList();
         }
 
         private StubReply History(StubRequest request)
