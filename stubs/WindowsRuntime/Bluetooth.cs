@@ -31,9 +31,14 @@ namespace Windows.Devices.Bluetooth
             return AsyncOperation.Done(reader != null && reader.PortName == null ? new BluetoothLEDevice(reader) : null);
         }
 
+        /// <summary>The services are discovered over the air: the operation completes a little later.</summary>
         public IAsyncOperation<GattDeviceServicesResult> GetGattServicesAsync()
         {
-            return AsyncOperation.Done(new GattDeviceServicesResult(new[] { _service }));
+            return AsyncOperation.Run(() =>
+            {
+                System.Threading.Thread.Sleep(20);
+                return new GattDeviceServicesResult(new[] { _service });
+            });
         }
     }
 }

@@ -22,8 +22,11 @@ namespace Windows.Foundation
 
         internal Task<TResult> Task { get; }
 
+        /// <summary>As in Windows: the results are there only once the operation has completed.</summary>
         public TResult GetResults()
         {
+            if (!Task.IsCompleted)
+                throw new System.InvalidOperationException("A method was called at an unexpected time.");
             return Task.GetAwaiter().GetResult();
         }
     }

@@ -6,9 +6,11 @@ using TorveRix.Sdk.Device.Protocol.Emv.Command;
 using TorveRix.Sdk.Device.Protocol.Emv.Response.Converter;
 using TorveRix.Sdk.Device.Reader;
 using TorveRix.Sdk.Device.Reader.Connection;
+using TorveRix.Sdk.Device.Reader.Service;
 using TorveRix.Sdk.Shared;
 using TorveRix.Stubs.WindowsRuntime;
 using Unity;
+using Windows.Devices.Bluetooth.GenericAttributeProfile;
 using Xunit;
 
 // the simulated readers are shared by all tests
@@ -69,12 +71,30 @@ namespace TorveRix.Tests
         {
             var device = Assert.Single(await Finder.FindAllBluetoothGattAsync(CardReaderType.Air, 0, 1));
             _reader = await Finder.GetBluetoothReaderByDeviceInformation(device, CardReaderType.Air);
+            var read = ((BluetoothGattConnection) _reader.Connection).ReaderGatt.ReadCharacteristic;
+            IGattCharacteristicFacade notifiedBy = null;
+            read.ValueChanged += (sender, args) => notifiedBy = sender;
 
             var info = await _reader.GetDeviceInfoAsync();
 
             Assert.Equal(SimulatedAirReader.DefaultBluetoothSerialNumber, info.SerialNumber);
             Assert.Equal(ConnectionType.BluetoothGatt, _reader.Media);
             Assert.True(SimulatedAirReader.Attached.Single(r => r.PortName == null).IsAwake);
+            Assert.Same(read, notifiedBy);
+        }
+
+        [Fact]
+        public async Task BluetoothReaderGoneIsNotAccessible()
+        {
+            var device = Assert.Single(await Finder.FindAllBluetoothGattAsync(CardReaderType.Air, 0, 1));
+            var service = (await _container.Resolve<IBluetoothLeDeviceFacade>().FromIdAsync(device.Id)).Services.Single();
+            SimulatedAirReader.DetachAll();
+
+            var characteristics = await _container.Resolve<IGattDeviceServiceFacade>().GetCharacteristicsForUuid(new Guid(GattReaderService.AirReadCharacteristic), service);
+            var error = await Assert.ThrowsAsync<InvalidOperationException>(() => Finder.GetBluetoothReaderByDeviceInformation(device, CardReaderType.Air));
+
+            Assert.Equal(GattCommunicationStatus.Unreachable, characteristics.Status);
+            Assert.Equal("Reader not accessible.", error.Message);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Windows.Devices.Bluetooth;
@@ -17,8 +18,8 @@ namespace TorveRix.Sdk.Shared
             set
             {
                 _device = value;
-                Services = _device
-                    .GetGattServicesAsync().GetResults()
+                Services = _device?
+                    .GetGattServicesAsync().GetAwaiter().GetResult()
                     .Services
                     .Select(service => new GattDeviceServiceDto { Service = service })
                     .ToList();

@@ -29,7 +29,7 @@ namespace TorveRix.Sdk.Shared
         private void ValueChangedHandle(GattCharacteristic sender, GattValueChangedEventArgs args)
         {
             ValueChanged?.Invoke(
-                new GattCharacteristicFacade { Characteristic = sender },
+                this,
                 new GattValueChangedEventArgsDto { GattValueChangedEventArgs = args });
         }
 
