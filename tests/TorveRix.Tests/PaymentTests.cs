@@ -152,6 +152,7 @@ namespace TorveRix.Tests
 
             Assert.Equal("tx_failed", result.ProcessingStatus);
             Assert.Equal("cancelled", result.ProcessingMessage);
+            Assert.Equal("Failed cancelled", _statuses.Last());
             Assert.Equal("cancellation_by_user", _backend.Server.Gateway.CancelReason(checkout.TransactionId));
         }
 

@@ -44,6 +44,9 @@ namespace TorveRix.Tests
             Assert.Equal(TransactionStatus.Successful, details.Status);
             Assert.Equal(0.2m, details.Products.Single().VatRate);
             Assert.Equal(2.08m, details.VatRates.Single().Vat);
+            Assert.Null(details.PayoutDate);
+            Assert.NotNull(details.TransactionEvents.Single().Date);
+            Assert.Null(details.TransactionEvents.Single().DueDate);
         }
 
         [Fact]

@@ -53,6 +53,7 @@ namespace TorveRix.Sdk.Api.Emv
         {
             // Whatever happens, we're in progress
             SetStatus(PaymentStatus.InProgress);
+            _serverTransactionId = null;
             cardReader.UnsolicitedMessageReceived += CardReaderOnUnsolicitedMessageReceived;
 
             try
@@ -80,7 +81,9 @@ namespace TorveRix.Sdk.Api.Emv
                 var reason = ex is OperationCanceledException ? "cancellation_by_user" : "unknown";
                 var abortResponse =
                     await TransactionGatewayService.CancelTransactionAsync(_serverTransactionId, reason, cardReader);
-                return StartResponseMapper.FromApi(abortResponse);
+                var abortResult = StartResponseMapper.FromApi(abortResponse);
+                SetStatusFromCheckoutResponse(abortResult?.ProcessingStatus, abortResult?.ProcessingMessage);
+                return abortResult;
             }
             finally
             {

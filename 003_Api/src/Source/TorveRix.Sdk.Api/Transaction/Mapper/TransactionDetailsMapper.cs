@@ -85,9 +85,8 @@ namespace TorveRix.Sdk.Api.Transaction.Mapper
 
 			try
 			{
-				Clock.TryParseExact(transaction.PayoutDate, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTimeOffset payoutDate);
-
-				result.PayoutDate = payoutDate;
+				if (Clock.TryParseExact(transaction.PayoutDate, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTimeOffset payoutDate))
+					result.PayoutDate = payoutDate;
 			}
 			catch
 			{

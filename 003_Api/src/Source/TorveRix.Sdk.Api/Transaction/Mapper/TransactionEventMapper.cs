@@ -46,9 +46,8 @@ namespace TorveRix.Sdk.Api.Transaction.Mapper
 
 			try
 			{
-				Clock.TryParseExact(apiTransactionEvent.Date, "yyyy-MM-dd", CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var date);
-
-				result.Date = date;
+				if (Clock.TryParseExact(apiTransactionEvent.Date, "yyyy-MM-dd", CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var date))
+					result.Date = date;
 			}
 			catch
 			{
@@ -57,9 +56,8 @@ namespace TorveRix.Sdk.Api.Transaction.Mapper
 
 			try
 			{
-				Clock.TryParseExact(apiTransactionEvent.DueDate, "yyyy-MM-dd", CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var dueDate);
-
-				result.DueDate = dueDate;
+				if (Clock.TryParseExact(apiTransactionEvent.DueDate, "yyyy-MM-dd", CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var dueDate))
+					result.DueDate = dueDate;
 			}
 			catch
 			{
