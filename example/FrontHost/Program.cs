@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Microsoft.Win32;
 using Resto.Front.Api;
 using Resto.Front.Api.TorveRixPlugin;
@@ -13,9 +14,14 @@ namespace FrontHost
     {
         private static void Main()
         {
-            using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion"))
+            if (Type.GetType("Mono.Runtime") != null)
             {
-                key.SetValue("ProductName", "Windows 10 Pro");
+                // Mono has no Windows registry: the host keeps one of its own beside it, with the product name the plug-in asks for
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registry"));
+                using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion"))
+                {
+                    key.SetValue("ProductName", "Windows 10 Pro");
+                }
             }
 
             var pluginType = typeof(TorveRixPlugin);

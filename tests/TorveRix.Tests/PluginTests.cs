@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.IO;
 using System.Linq;
 using Microsoft.Win32;
 using Resto.Front.Api;
@@ -46,6 +47,7 @@ namespace TorveRix.Tests
         [Fact]
         public void StartIsRefusedByTheLicenceAndThePluginShutsDown()
         {
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registry"));
             using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion"))
             {
                 key.SetValue("ProductName", "Windows 10 Pro");
