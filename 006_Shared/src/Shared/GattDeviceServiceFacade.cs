@@ -19,7 +19,7 @@ namespace TorveRix.Sdk.Shared {
         public async Task<IGattCharacteristicsResultDto> GetCharacteristicsForUuid(Guid characteristicUuid, IGattDeviceServiceDto gattDeviceServiceDto)
         {
             GattCharacteristicsResult result = await gattDeviceServiceDto.Service.GetCharacteristicsForUuidAsync(characteristicUuid);
-            return new GattCharacteristicsResultDto() { Status = result.Status, Characteristics = result.Characteristics.Select(characteristic => new GattCharacteristicFacade() { Characteristic = characteristic }).ToList() };
+            return new GattCharacteristicsResultDto() { Result = result };
         }
     }
 
