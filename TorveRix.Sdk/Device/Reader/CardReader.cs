@@ -10,7 +10,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Unity;
-using BaseCommand = TorveRix.Sdk.Device.Protocol.Emv.Command.BaseCommand;
 
 namespace TorveRix.Sdk.Device.Reader
 {
@@ -33,7 +32,7 @@ namespace TorveRix.Sdk.Device.Reader
         public IUnsolicitedMessageResponseConverter UnsolicitedMessageResponseConverter { get; set; }
 
         [Dependency]
-        public Protocol.Emv.Response.IGenericResponseParser GenericResponseParser { get; set; }
+        public IGenericResponseParser GenericResponseParser { get; set; }
 
         [Dependency]
         public IBaseCommandConverter BaseCommandConverter { get; set; }
@@ -85,10 +84,10 @@ namespace TorveRix.Sdk.Device.Reader
             if (Connection == null)
                 throw new ReaderCommunicationException("Reader connection not set.");
 
-            var c = GenericCommandConverter.FromArray(cmd.Command);
-            var minSimpleTimeout = ResponseTimeoutSeconds * 1000;
-            var timeout = cmd.TimeoutMillis > 0 ? cmd.TimeoutMillis : minSimpleTimeout;
-            return SendCommandAsync(c, timeout, cancellationToken);
+            var command = GenericCommandConverter.FromArray(cmd.Command);
+            var defaultTimeoutMillis = ResponseTimeoutSeconds * 1000;
+            var timeout = cmd.TimeoutMillis > 0 ? cmd.TimeoutMillis : defaultTimeoutMillis;
+            return SendCommandAsync(command, timeout, cancellationToken);
         }
 
         public async Task<GenericResponse> SendCommandAsync(BaseCommand cmd, int timeoutMillis,
@@ -176,8 +175,7 @@ namespace TorveRix.Sdk.Device.Reader
             if (communicationErrorMessage == null)
                 communicationErrorMessage = "No response from reader";
 
-            string errorMessage = communicationErrorMessage;
-            throw new ReaderCommunicationException(errorMessage);
+            throw new ReaderCommunicationException(communicationErrorMessage);
         }
 
         protected ICollection<GenericResponse> ParseCommands(ref byte[] dataToParse)
@@ -256,8 +254,8 @@ namespace TorveRix.Sdk.Device.Reader
         {
             try
             {
-                var b = BaseCommandConverter.ToArray(cmd);
-                await Connection.SendDataAsync(b).ConfigureAwait(false);
+                var commandBytes = BaseCommandConverter.ToArray(cmd);
+                await Connection.SendDataAsync(commandBytes).ConfigureAwait(false);
             }
             catch (Exception ex)
             {

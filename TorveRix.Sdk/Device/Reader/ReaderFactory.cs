@@ -2,7 +2,6 @@ using TorveRix.Sdk.Device.Protocol.Emv.Response.Converter;
 using TorveRix.Sdk.Device.Reader.Connection;
 using System;
 using Unity;
-using Unity;
 
 namespace TorveRix.Sdk.Device.Reader
 {

@@ -95,12 +95,11 @@ namespace TorveRix.Sdk.Device.Reader.Connection
                 _incomingDataBuffer?.Clear();
             }
 
-            var dataStream = data;
-            for (var i = 0; i < dataStream.Length;)
+            for (var i = 0; i < data.Length;)
             {
-                var bytesToWrite = Math.Min(dataStream.Length - i, MaxSendBytes);
+                var bytesToWrite = Math.Min(data.Length - i, MaxSendBytes);
                 var dataToWrite = new byte[bytesToWrite];
-                Array.Copy(dataStream, i, dataToWrite, 0, dataToWrite.Length);
+                Array.Copy(data, i, dataToWrite, 0, dataToWrite.Length);
                 i += dataToWrite.Length;
 
                 var writeStatus = await ReaderGatt.WriteCharacteristic
@@ -232,8 +231,7 @@ namespace TorveRix.Sdk.Device.Reader.Connection
                 return;
             }
 
-            var readerName = Encoding.UTF8.GetBytes(ReaderGatt.Device.Name);
-            var wakeBytes = readerName;
+            var wakeBytes = Encoding.UTF8.GetBytes(ReaderGatt.Device.Name);
 
             var wakeResponse = await ReaderGatt.WakeCharacteristic.WriteValueAsync(wakeBytes.AsBuffer()).ConfigureAwait(false);
             if (wakeResponse != GattCommunicationStatus.Success)

@@ -95,18 +95,18 @@ namespace TorveRix.Sdk.Device.Reader.Service
             ReadCharacteristic = new GattCharacteristicFacade { Characteristic = readCharacteristics[0].Characteristic };
             WriteCharacteristic = new GattCharacteristicFacade { Characteristic = writeCharacteristics[0].Characteristic };
 
-            var powerStateGatt = await GattDeviceServiceFacade.GetCharacteristics(AirPowerStateCharacteristic, DeviceService)
+            var powerStateCharacteristics = await GattDeviceServiceFacade.GetCharacteristics(AirPowerStateCharacteristic, DeviceService)
                 .ConfigureAwait(false);
-            if (powerStateGatt.Count > 0)
+            if (powerStateCharacteristics.Count > 0)
             {
-                PowerStateCharacteristic = powerStateGatt[0];
+                PowerStateCharacteristic = powerStateCharacteristics[0];
             }
 
-            var wakeStateGatt =
+            var wakeCharacteristics =
                 await GattDeviceServiceFacade.GetCharacteristics(AirWakeCharacteristic, DeviceService).ConfigureAwait(false);
-            if (wakeStateGatt.Count > 0)
+            if (wakeCharacteristics.Count > 0)
             {
-                WakeCharacteristic = wakeStateGatt[0];
+                WakeCharacteristic = wakeCharacteristics[0];
             }
         }
 

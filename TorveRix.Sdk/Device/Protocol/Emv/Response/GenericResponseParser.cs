@@ -131,8 +131,8 @@ namespace TorveRix.Sdk.Device.Protocol.Emv.Response
             }
 
             var expectedCrc = Crc16.Compute(data, 1, data.Length - 4);
-            var resultedCrc = BitConverter.ToUInt16(new[] {data[data.Length - 2], data[data.Length - 3]}, 0);
-            if (expectedCrc != resultedCrc)
+            var indicatedCrc = BitConverter.ToUInt16(new[] {data[data.Length - 2], data[data.Length - 3]}, 0);
+            if (expectedCrc != indicatedCrc)
                 throw new ArgumentException("Indicated message CRC differs from computed message CRC");
 
             response.BackingData = new byte[data.Length - 4];

@@ -16,9 +16,9 @@ namespace TorveRix.Sdk.Device.Protocol.Emv.Command.Converter
         {
             switch (command)
             {
-                case UnprotectedCommand @unprotectedCommand:
+                case UnprotectedCommand unprotectedCommand:
                     return UnprotectedCommandConverter.ToArray(unprotectedCommand);
-                case GenericCommand @genericCommand:
+                case GenericCommand genericCommand:
                     return GenericCommandConverter.ToArray(genericCommand);
             }
 

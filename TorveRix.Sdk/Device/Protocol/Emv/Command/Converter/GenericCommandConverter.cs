@@ -33,7 +33,7 @@ namespace TorveRix.Sdk.Device.Protocol.Emv.Command.Converter
                 commandData[commandData.Length - 2] = calculatedCrc[1];
             }
 
-            return (byte[])commandData.Clone();
+            return commandData;
         }
 
         public GenericCommand FromArray(byte[] data)

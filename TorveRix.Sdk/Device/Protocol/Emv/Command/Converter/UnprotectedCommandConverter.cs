@@ -17,11 +17,11 @@ namespace TorveRix.Sdk.Device.Protocol.Emv.Command.Converter
         {
             var commandData = command.GetPayload();
             // Sanity check, shouldn't ever happen, but you never know ^_^
-            if (commandData.Length > 0x3FFF)
+            if (commandData.Length > MessageSpec.HeaderPayloadLengthFieldMask)
                 throw new InvalidDataException("Command data is too long");
 
             // "Sanitize" length value, ignore client input length
-            var headerLength = BigEndianConverter.GetBytes((ushort) (commandData.Length & 0x3FFF));
+            var headerLength = BigEndianConverter.GetBytes((ushort) (commandData.Length & MessageSpec.HeaderPayloadLengthFieldMask));
             Array.Resize(ref headerLength, 3);
             headerLength[2] = command.GetNextSequenceId();
 

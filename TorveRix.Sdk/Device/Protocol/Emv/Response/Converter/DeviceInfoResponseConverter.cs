@@ -45,7 +45,7 @@ namespace TorveRix.Sdk.Device.Protocol.Emv.Response.Converter
                 foreach (var b in serialNumberTag.Value)
                 {
                     serial <<= 8;
-                    serial |= (ushort) (b & 0xFF);
+                    serial |= b;
                 }
 
                 response.SerialNumber = (serial >> 2).ToString();

@@ -27,7 +27,7 @@ namespace TorveRix.Sdk.Device.Protocol.Emv.Response.Converter
             if (response.Payload.Length != 1)
                 throw new InvalidDataException("Error parsing UnsolicitedMessage. Wrong payload data length");
             
-            response.Notification = (ReaderNotification) Enum.Parse(typeof(ReaderNotification), response.Payload[0].ToString());
+            response.Notification = (ReaderNotification) response.Payload[0];
         }
     }
 }
