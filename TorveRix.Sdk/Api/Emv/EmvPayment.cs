@@ -141,7 +141,7 @@ namespace TorveRix.Sdk.Api.Emv
                     cardWaitTask.Wait(cancelPaymentToken);
                     processingResponse = StartResponseMapper.FromApi(cardWaitTask?.Result?.Result);
                 }
-                else if (processingResponse.ProcessingStatus.Equals("signature"))
+                else if (processingResponse.ProcessingStatus.Equals(TransactionProcessingStatus.WaitSignature))
                 {
                     var signatureTask = Task.Run(async () => await EmvPaymentSendSignature.Handle(cardReader, signatureCallback, _serverTransactionId, SetStatus), cancelPaymentToken);
                     signatureTask.Wait(cancelPaymentToken);
@@ -203,7 +203,7 @@ namespace TorveRix.Sdk.Api.Emv
             switch (status)
             {
                 case "maintenance_empty":
-                case "transaction_progress":
+                case TransactionProcessingStatus.InProgress:
                     newStatus = PaymentStatus.InProgress;
                     switch (statusMessage)
                     {
@@ -221,7 +221,7 @@ namespace TorveRix.Sdk.Api.Emv
                 case "receipt":
                     newStatus = PaymentStatus.Successful;
                     break;
-                case "signature":
+                case TransactionProcessingStatus.WaitSignature:
                     newStatus = PaymentStatus.WaitForSignature;
                     break;
                 default:

@@ -33,15 +33,15 @@ namespace TorveRix.Sdk.Api.Emv
             var serverCmds = response.Reader.UnprotectedCommands;
 
             List<CommandResponse> cardWaitResponses;
-            if (serverCmds.ContainsKey("init"))
+            if (serverCmds.ContainsKey(TransactionCommands.CommandKeyInit))
             {
-                cardWaitResponses = await SendInitCommand(cardReader, serverCmds["init"], cancelPaymentToken);
+                cardWaitResponses = await SendInitCommand(cardReader, serverCmds[TransactionCommands.CommandKeyInit], cancelPaymentToken);
             }
-            else if (serverCmds.ContainsKey("card_status")
-                && serverCmds.ContainsKey("card_wait")
-                && serverCmds.ContainsKey("display_text_insert_card")
-                && serverCmds.ContainsKey("display_text_please_wait")
-                && serverCmds.ContainsKey("enter_protected_session"))
+            else if (serverCmds.ContainsKey(TransactionCommands.CommandKeyCardStatus)
+                && serverCmds.ContainsKey(TransactionCommands.CommandKeyCardWait)
+                && serverCmds.ContainsKey(TransactionCommands.CommandKeyDisplayInsertCard)
+                && serverCmds.ContainsKey(TransactionCommands.CommandKeyDisplayPleaseWait)
+                && serverCmds.ContainsKey(TransactionCommands.CommandKeyEnterProtectedMode))
             {
                 cardWaitResponses = await SendCardWaitCommandSequence(cardReader, serverCmds, cancelPaymentToken, setStatus);
             }
@@ -73,20 +73,20 @@ namespace TorveRix.Sdk.Api.Emv
 
         public async Task<List<CommandResponse>> SendCardWaitCommandSequence(ICardReader cardReader, IDictionary<string, TransactionCommandResponse> serverCmds, CancellationToken cancelPaymentToken, Action<PaymentStatus, string> setStatus) {
             // Terminal read card
-            var cardStatusResponse = await cardReader.SendCommandAsync(TransactionCommandResponseMapper.ToCardReaderCommand(serverCmds["card_status"]), cancelPaymentToken);
+            var cardStatusResponse = await cardReader.SendCommandAsync(TransactionCommandResponseMapper.ToCardReaderCommand(serverCmds[TransactionCommands.CommandKeyCardStatus]), cancelPaymentToken);
             var cardStatus = CardStatusResponseConverter.ConvertTo(cardStatusResponse);
             if (!cardStatus.IsCardAvailable()) {
                 setStatus(PaymentStatus.InProgress, EmvPayment.StatusMessageInsertCard);
-                await cardReader.SendCommandAsync(TransactionCommandResponseMapper.ToCardReaderCommand(serverCmds["display_text_insert_card"]), cancelPaymentToken);
+                await cardReader.SendCommandAsync(TransactionCommandResponseMapper.ToCardReaderCommand(serverCmds[TransactionCommands.CommandKeyDisplayInsertCard]), cancelPaymentToken);
             }
 
             // Wait for card
-            var cardWait = await cardReader.SendCommandAsync(TransactionCommandResponseMapper.ToCardReaderCommand(serverCmds["card_wait"]), cancelPaymentToken);
+            var cardWait = await cardReader.SendCommandAsync(TransactionCommandResponseMapper.ToCardReaderCommand(serverCmds[TransactionCommands.CommandKeyCardWait]), cancelPaymentToken);
             setStatus(PaymentStatus.InProgress, EmvPayment.StatusMessagePleaseWait);
-            await cardReader.SendCommandAsync(TransactionCommandResponseMapper.ToCardReaderCommand(serverCmds["display_text_please_wait"]), cancelPaymentToken);
+            await cardReader.SendCommandAsync(TransactionCommandResponseMapper.ToCardReaderCommand(serverCmds[TransactionCommands.CommandKeyDisplayPleaseWait]), cancelPaymentToken);
 
             // Enter protected session
-            var protectedMode = await cardReader.SendCommandAsync(TransactionCommandResponseMapper.ToCardReaderCommand(serverCmds["enter_protected_session"]), cancelPaymentToken);
+            var protectedMode = await cardReader.SendCommandAsync(TransactionCommandResponseMapper.ToCardReaderCommand(serverCmds[TransactionCommands.CommandKeyEnterProtectedMode]), cancelPaymentToken);
 
             return new List<CommandResponse> {
                 new CommandResponse {

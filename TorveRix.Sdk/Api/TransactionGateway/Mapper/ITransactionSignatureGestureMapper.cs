@@ -8,6 +8,6 @@ namespace TorveRix.Sdk.Api.TransactionGateway.Mapper
     /// </summary>
     internal interface ITransactionSignatureGestureMapper
     {
-        List<uint[]> ListFromApi(List<TransactionSignaturePoint> points);
+        List<uint[]> ToListApi(List<TransactionSignaturePoint> points);
     }
 }

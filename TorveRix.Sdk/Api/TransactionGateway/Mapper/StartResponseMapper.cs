@@ -20,7 +20,7 @@ namespace TorveRix.Sdk.Api.TransactionGateway.Mapper
             var mappedResult = new StartResponse
             {
                 Reader = StartReaderResponseMapper.FromApi(result.Reader),
-                IsStop = "stop".Equals(result.ActionProxyValue, StringComparison.OrdinalIgnoreCase),
+                IsStop = "stop".Equals(result.Action, StringComparison.OrdinalIgnoreCase),
                 TransactionId = result.TransactionId,
                 TransactionCode = result.Transaction?.TransactionCode
             };
@@ -37,7 +37,7 @@ namespace TorveRix.Sdk.Api.TransactionGateway.Mapper
             var status = GetProcessingStatusBase(result);
             if (UnknownStatus.Equals(status, StringComparison.OrdinalIgnoreCase) && HasReaderCommands(mappedResult))
             {
-                status = "transaction_progress";
+                status = TransactionProcessingStatus.InProgress;
             }
 
             return status;
@@ -51,11 +51,11 @@ namespace TorveRix.Sdk.Api.TransactionGateway.Mapper
             }
 
             var status = result.ShowScreen.ToLower();
-            TransactionResultScreenResponse showScreenScreen = result.Screens.FirstOrDefault(screen =>
+            TransactionResultScreenResponse shownScreen = result.Screens.FirstOrDefault(screen =>
                 result.ShowScreen.Equals(screen.Ref, StringComparison.CurrentCultureIgnoreCase));
-            if (!string.IsNullOrWhiteSpace(showScreenScreen?.Type))
+            if (!string.IsNullOrWhiteSpace(shownScreen?.Type))
             {
-                status = showScreenScreen.Type.ToLower();
+                status = shownScreen.Type.ToLower();
             }
 
             return status;

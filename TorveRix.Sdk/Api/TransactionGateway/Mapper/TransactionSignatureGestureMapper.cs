@@ -9,7 +9,7 @@ namespace TorveRix.Sdk.Api.TransactionGateway.Mapper
         /// <summary>
         /// Each point becomes [x, y, time delta].
         /// </summary>
-        public List<uint[]> ListFromApi(List<TransactionSignaturePoint> points)
+        public List<uint[]> ToListApi(List<TransactionSignaturePoint> points)
         {
             return points?.Select(point => new[] { point.X, point.Y, point.TimeDelta }).ToList();
         }

@@ -19,7 +19,7 @@ namespace TorveRix.Sdk.Api.TransactionGateway.Mapper
             return new SendSignatureTransactionSignatureRequest
             {
                 Version = signature.Version,
-                Gesture = TransactionSignatureGestureMapper.ListFromApi(signature.Gesture),
+                Gesture = TransactionSignatureGestureMapper.ToListApi(signature.Gesture),
                 Time = signature.Time,
                 Tries = signature.Tries,
                 StrokeWidth = signature.StrokeWidth

@@ -21,6 +21,6 @@ namespace TorveRix.Sdk.Api.TransactionGateway.Json.Transaction
         public List<TransactionResultScreenResponse> Screens { get; set; }
 
         [JsonProperty("action")]
-        public string ActionProxyValue { get; set; }
+        public string Action { get; set; }
     }
 }
