@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Windows.Devices.Bluetooth;
 
 namespace TorveRix.Sdk.Shared
 {
-    [ExcludeCodeCoverage]
+    [ExcludeFromCodeCoverage]
     internal class BluetoothLeDeviceDto : IBluetoothLeDeviceDto
     {
         private BluetoothLEDevice _device;

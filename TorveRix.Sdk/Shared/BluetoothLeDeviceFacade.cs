@@ -1,9 +1,10 @@
 using System;
+using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using Windows.Devices.Bluetooth;
 namespace TorveRix.Sdk.Shared
 {
-    [ExcludeCodeCoverage]
+    [ExcludeFromCodeCoverage]
     internal class BluetoothLeDeviceFacade : IBluetoothLeDeviceFacade
     {
         public async Task<IBluetoothLeDeviceDto> FromIdAsync(string id)

@@ -1,9 +1,10 @@
 using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
 using Windows.Devices.Enumeration;
 
 namespace TorveRix.Sdk.Shared
 {
-    [ExcludeCodeCoverage]
+    [ExcludeFromCodeCoverage]
     internal class DeviceInformationDto : IDeviceInformationDto
     {
         private DeviceInformation _device;

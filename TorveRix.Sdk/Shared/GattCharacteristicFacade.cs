@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using Windows.Devices.Bluetooth;
 using Windows.Devices.Bluetooth.GenericAttributeProfile;
@@ -7,7 +8,7 @@ using Windows.Storage.Streams;
 
 namespace TorveRix.Sdk.Shared
 {
-    [ExcludeCodeCoverage]
+    [ExcludeFromCodeCoverage]
     internal class GattCharacteristicFacade : IGattCharacteristicFacade
     {
         public event TypedEventHandler<IGattCharacteristicFacade, IGattValueChangedEventArgsDto> ValueChanged;

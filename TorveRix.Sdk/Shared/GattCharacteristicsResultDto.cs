@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Windows.Devices.Bluetooth.GenericAttributeProfile;
 
 namespace TorveRix.Sdk.Shared
 {
-    [ExcludeCodeCoverage]
+    [ExcludeFromCodeCoverage]
     internal class GattCharacteristicsResultDto : IGattCharacteristicsResultDto
     {
         private GattCharacteristicsResult _result;

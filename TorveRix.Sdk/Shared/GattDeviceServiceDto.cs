@@ -1,9 +1,10 @@
 using System;
+using System.Diagnostics.CodeAnalysis;
 using Windows.Devices.Bluetooth.GenericAttributeProfile;
 
 namespace TorveRix.Sdk.Shared
 {
-    [ExcludeCodeCoverage]
+    [ExcludeFromCodeCoverage]
     internal class GattDeviceServiceDto: IGattDeviceServiceDto
     {
         private GattDeviceService _service;

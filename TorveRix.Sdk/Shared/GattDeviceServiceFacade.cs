@@ -7,7 +7,7 @@ using Windows.Devices.Bluetooth.GenericAttributeProfile;
 using Windows.Storage.Streams;
 
 namespace TorveRix.Sdk.Shared {
-    [ExcludeCodeCoverage]
+    [ExcludeFromCodeCoverage]
     internal class GattDeviceServiceFacade : IGattDeviceServiceFacade
     {
         public async Task<IReadOnlyList<IGattCharacteristicFacade>> GetCharacteristics(string guid, IGattDeviceServiceDto gattDeviceServiceDto)
@@ -23,7 +23,7 @@ namespace TorveRix.Sdk.Shared {
         }
     }
 
-    [ExcludeCodeCoverage]
+    [ExcludeFromCodeCoverage]
     internal class GattReadResultDto : IGattReadResultDto
     {
         private GattReadResult _result;
@@ -47,7 +47,7 @@ namespace TorveRix.Sdk.Shared {
         public IBuffer Value { get; set; }
     }
 
-    [ExcludeCodeCoverage]
+    [ExcludeFromCodeCoverage]
     internal class GattValueChangedEventArgsDto : IGattValueChangedEventArgsDto
     {
         private GattValueChangedEventArgs _gattValueChangedEventArgs;

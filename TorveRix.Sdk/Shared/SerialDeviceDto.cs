@@ -5,7 +5,7 @@ using Windows.Storage.Streams;
 
 namespace TorveRix.Sdk.Shared
 {
-    [ExcludeCodeCoverage]
+    [ExcludeFromCodeCoverage]
     internal class SerialDeviceDto : ISerialDeviceDto
     {
         public string PortName => Device.PortName;

@@ -5,7 +5,7 @@ using Windows.Devices.SerialCommunication;
 
 namespace TorveRix.Sdk.Shared
 {
-    [ExcludeCodeCoverage]
+    [ExcludeFromCodeCoverage]
     internal class SerialDeviceFacade : ISerialDeviceFacade
     {
         public string GetDeviceSelectorFromUsbVidPid(ushort vendorId, ushort productId)

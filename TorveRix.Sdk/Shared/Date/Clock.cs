@@ -4,12 +4,12 @@ using System.Globalization;
 
 namespace TorveRix.Sdk.Shared.Date {
     internal class Clock : IClock {
-        [ExcludeCodeCoverage]
+        [ExcludeFromCodeCoverage]
         public virtual DateTimeOffset Now() {
             return DateTimeOffset.Now;
         }
 
-        [ExcludeCodeCoverage]
+        [ExcludeFromCodeCoverage]
         public bool TryParseExact(string input, string format, IFormatProvider formatProvider,
             DateTimeStyles styles, out DateTimeOffset result) {
             return DateTimeOffset.TryParseExact(input, format, formatProvider, styles, out result);

@@ -2,7 +2,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 
 namespace TorveRix.Sdk.Shared.Diagnostics {
-    [ExcludeCodeCoverage]
+    [ExcludeFromCodeCoverage]
     internal class LoggerProviderSystemDiagnostics : ILoggerProvider {
         public void WriteLine(string message) {
             Debug.WriteLine(message);
