@@ -17,8 +17,7 @@ namespace TorveRix.Sdk.Shared
 
         public AssemblyName GetServiceAssemblyName()
         {
-            var assemblyName = typeof(AssemblyFacade).Assembly.GetName();
-            return assemblyName;
+            return typeof(AssemblyFacade).Assembly.GetName();
         }
 
         public AssemblyTitleAttribute GetServiceAssemblyTitle()

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using TorveRix.Sdk.Api.User.Dto;
-using GetProfileResponse = TorveRix.Sdk.Api.User.Json.ProfileResponse;
 
 namespace TorveRix.Sdk.Api.User
 {

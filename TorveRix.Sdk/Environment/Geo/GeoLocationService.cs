@@ -24,9 +24,9 @@ namespace TorveRix.Sdk.Environment.Geo
         /// </returns>
         public GeoLocation GetGeoLocation()
         {
-            bool wasSuccesullyStarted = GeoCoordinateWatcher.TryStart(true, TimeSpan.FromMilliseconds(1500));
+            bool wasSuccessfullyStarted = GeoCoordinateWatcher.TryStart(true, TimeSpan.FromMilliseconds(1500));
 
-            if (!wasSuccesullyStarted)
+            if (!wasSuccessfullyStarted)
             {
                 return null;
             }

@@ -19,11 +19,11 @@ namespace TorveRix.Sdk.Environment.Wmi
         {
             var managementObjectFacadeCollection = new List<IManagementBaseObjectFacade>();
             ManagementObjectCollection managementObjectCollection = new ManagementClass(path).GetInstances();
-            foreach (ManagementBaseObject currrentManagementObject in managementObjectCollection)
+            foreach (ManagementBaseObject currentManagementObject in managementObjectCollection)
             {
                 managementObjectFacadeCollection.Add(new ManagementBaseObjectFacade
                 {
-                    UnderlyingObject = currrentManagementObject
+                    UnderlyingObject = currentManagementObject
                 });
             }
 

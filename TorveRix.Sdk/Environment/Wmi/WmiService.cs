@@ -67,8 +67,7 @@ namespace TorveRix.Sdk.Environment.Wmi
                 try
                 {
                     string propertyValue = managementObject[currentProperty.Name] != null ? managementObject[currentProperty.Name].ToString() : string.Empty;
-                    var nameValueTuple = Tuple.Create(currentProperty.Name, propertyValue);
-                    propertyNameValueCollection.Add(nameValueTuple);
+                    propertyNameValueCollection.Add(Tuple.Create(currentProperty.Name, propertyValue));
                 }
                 catch (ManagementException)
                 {
