@@ -76,7 +76,7 @@ namespace Resto.Front.Api.TorveRixPlugin
 
         public void Pay(decimal sum, IOrder order, Guid paymentTypeId, Guid transactionId, IPointOfSale pointOfSale, IUser cashier, IOperationService operations, IReceiptPrinter printer, IViewManager viewManager, IPaymentDataContext context)
         {
-            CancellationTokenSource _cancellationTokenSource = new CancellationTokenSource();
+            CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
 
             try
             {
@@ -103,8 +103,8 @@ namespace Resto.Front.Api.TorveRixPlugin
                     TransactionId = transactionId.ToString()
                 };
                 var task = Task.Run(async () =>
-                    await TorveRixPlugin.TorveRix.CardPayment.MakePaymentUsingDefaultUsbReaderAsync(new PaymentSignatureCallback(viewManager, _cancellationTokenSource), _cancellationTokenSource.Token, request));
-                task.Wait(_cancellationTokenSource.Token);
+                    await TorveRixPlugin.TorveRix.CardPayment.MakePaymentUsingDefaultUsbReaderAsync(new PaymentSignatureCallback(viewManager, cancellationTokenSource), cancellationTokenSource.Token, request));
+                task.Wait(cancellationTokenSource.Token);
 
                 var response = task.Result;
                 if (response == null || response.ProcessingStatus == "unknown")
@@ -165,7 +165,7 @@ namespace Resto.Front.Api.TorveRixPlugin
             finally
             {
                 vm = null;
-                _cancellationTokenSource?.Cancel();
+                cancellationTokenSource?.Cancel();
             }
             return;
 
@@ -185,7 +185,7 @@ namespace Resto.Front.Api.TorveRixPlugin
             try
             {
                 var token = TorveRixPlugin.TorveRix.Authentication.GetOAuthAccessTokenAsync().Result;
-                WebClient wc = new WebClient()
+                WebClient webClient = new WebClient()
                 {
                     Encoding = UTF8Encoding.UTF8,
                     Headers = { ["Authorization"] = "Bearer " + token.AccessToken }
@@ -198,16 +198,16 @@ namespace Resto.Front.Api.TorveRixPlugin
                 PluginContext.Log.Info(jsonStr);
                 var url = Properties.Settings.Default.TransactionLookupUrl + response.TransactionCode;
                 PluginContext.Log.Info(url);
-                var responseText = wc.DownloadString(url);
+                var responseText = webClient.DownloadString(url);
                 PluginContext.Log.Info(responseText);
-                var obj = JObject.Parse(responseText);
-                var ID = obj.GetValue("id").ToString();
+                var transaction = JObject.Parse(responseText);
+                var txnId = transaction.GetValue("id").ToString();
                 
                 jsonStr = JsonConvert.SerializeObject(request);
                 PluginContext.Log.Info(jsonStr);
-                url = Properties.Settings.Default.RefundUrl.Replace("{txn_id}", ID);
+                url = Properties.Settings.Default.RefundUrl.Replace("{txn_id}", txnId);
                 PluginContext.Log.Info(url);
-                responseText = wc.UploadString(url, jsonStr);
+                responseText = webClient.UploadString(url, jsonStr);
                 PluginContext.Log.Info(responseText);
             }
             catch (AggregateException ex)

@@ -39,7 +39,7 @@ namespace Resto.Front.Api.TorveRixPlugin
             // Подключение платежной системы TorveRix, через РМС.            
             var eftPaymentProcessor = new TorveRixPaymentProcessor();
 
-            PluginContext.Log.Info($"TorveRixPlugin Payment Type Initialization started.");
+            PluginContext.Log.Info("TorveRixPlugin Payment Type Initialization started.");
 
             try
             {

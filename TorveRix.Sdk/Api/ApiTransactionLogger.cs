@@ -8,14 +8,14 @@ namespace TorveRix.Sdk.Api
     {
         private const string LogFileName = "WindowsSDK_JSON.log";
 
-        private static string ConfigFilePathTransactions =>
+        private static string LogFilePath =>
             $"{System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile)}{Path.DirectorySeparatorChar}{LogFileName}";
 
         public static void LogJsonPost(string url, string path, object data, bool isResponse)
         {
-            if (!File.Exists(ConfigFilePathTransactions))
+            if (!File.Exists(LogFilePath))
             {
-                using (File.Create(ConfigFilePathTransactions))
+                using (File.Create(LogFilePath))
                 {
                 }
             }
@@ -24,7 +24,7 @@ namespace TorveRix.Sdk.Api
 
             try
             {
-                using (var fs = new FileStream(ConfigFilePathTransactions, FileMode.Append, FileAccess.Write))
+                using (var fs = new FileStream(LogFilePath, FileMode.Append, FileAccess.Write))
                 {
                     var sw = new StreamWriter(fs);
 
@@ -42,9 +42,9 @@ namespace TorveRix.Sdk.Api
 
         public static void LogJsonGet(string url, string path, object data, bool isResponse)
         {
-            if (!File.Exists(ConfigFilePathTransactions))
+            if (!File.Exists(LogFilePath))
             {
-                using (File.Create(ConfigFilePathTransactions))
+                using (File.Create(LogFilePath))
                 {
                 }
             }
@@ -53,7 +53,7 @@ namespace TorveRix.Sdk.Api
 
             try
             {
-                using (var fs = new FileStream(ConfigFilePathTransactions, FileMode.Append, FileAccess.Write))
+                using (var fs = new FileStream(LogFilePath, FileMode.Append, FileAccess.Write))
                 {
                     var sw = new StreamWriter(fs);
 

@@ -16,8 +16,8 @@ namespace TorveRix.Sdk.Api.CardReader
                                          ((uint)(byte)deviceInfoResponse.FirmwareVersion.Minor << 16) |
                                          ((uint)(byte)deviceInfoResponse.FirmwareVersion.Build << 8) |
                                          ((byte)deviceInfoResponse.FirmwareVersion.Revision);
-            var firmwareVersion_bytes = BitConverter.GetBytes(firmwareVersionInteger);
-            var firmwareVersion = string.Format(CultureInfo.InvariantCulture, "{0}.{1}.{2}.{3}", firmwareVersion_bytes[3], firmwareVersion_bytes[2], firmwareVersion_bytes[1], firmwareVersion_bytes[0]);
+            var firmwareVersionBytes = BitConverter.GetBytes(firmwareVersionInteger);
+            var firmwareVersion = string.Format(CultureInfo.InvariantCulture, "{0}.{1}.{2}.{3}", firmwareVersionBytes[3], firmwareVersionBytes[2], firmwareVersionBytes[1], firmwareVersionBytes[0]);
 
             var factoryTestVersionInteger = ((uint)(byte)deviceInfoResponse.FactoryTest.Major << 24) |
                                             ((uint)(byte)deviceInfoResponse.FactoryTest.Minor << 16) |

@@ -44,7 +44,7 @@ namespace TorveRix.Sdk.Api.Client {
 
             ApiTransactionLogger.LogJsonPost(_serviceConfiguration.ApiServiceUrl, oAuthPath, credentials, false);
 
-            _logger.Debug(Tag, $"Requesting OAuth authentication");
+            _logger.Debug(Tag, "Requesting OAuth authentication");
 
             var response = 
                 await _serviceConfiguration.ApiServiceUrl

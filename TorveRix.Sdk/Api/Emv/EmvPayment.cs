@@ -2,6 +2,7 @@ using TorveRix.Sdk.Api.Emv.Dto;
 using TorveRix.Sdk.Api.TransactionGateway;
 using TorveRix.Sdk.Api.TransactionGateway.Dto;
 using TorveRix.Sdk.Api.TransactionGateway.EventArgs;
+using TorveRix.Sdk.Api.TransactionGateway.Json.Transaction;
 using TorveRix.Sdk.Api.TransactionGateway.Mapper;
 using TorveRix.Sdk.Device.Protocol.Emv.Response;
 using TorveRix.Sdk.Device.Reader;
@@ -78,7 +79,7 @@ namespace TorveRix.Sdk.Api.Emv
                     throw;
                 }
 
-                var reason = ex is OperationCanceledException ? "cancellation_by_user" : "unknown";
+                var reason = ex is OperationCanceledException ? TransactionCancelRequest.ReasonCancelByUser : TransactionCancelRequest.ReasonUnknown;
                 var abortResponse =
                     await TransactionGatewayService.CancelTransactionAsync(_serverTransactionId, reason, cardReader);
                 var abortResult = StartResponseMapper.FromApi(abortResponse);
@@ -175,15 +176,15 @@ namespace TorveRix.Sdk.Api.Emv
                 throw new ArgumentException("Cannot set status to NotStarted");
             }
 
-            var udStatusMessage = string.IsNullOrEmpty(statusMessage) ? status.ToString() : statusMessage;
+            var effectiveStatusMessage = string.IsNullOrEmpty(statusMessage) ? status.ToString() : statusMessage;
 
-            if (Status == status && string.Equals(StatusMessage, udStatusMessage, StringComparison.OrdinalIgnoreCase))
+            if (Status == status && string.Equals(StatusMessage, effectiveStatusMessage, StringComparison.OrdinalIgnoreCase))
             {
                 // Ignore update if status is the same
                 return;
             }
             Status = status;
-            StatusMessage = udStatusMessage;
+            StatusMessage = effectiveStatusMessage;
             StatusChanged?.Invoke(this, new PaymentStatusChangedEventArgs(Status, StatusMessage));
         }
 

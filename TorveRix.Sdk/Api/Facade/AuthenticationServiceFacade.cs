@@ -23,34 +23,34 @@ namespace TorveRix.Sdk.Api.Facade
     {
         private readonly IAuthenticationRequestMapper _authenticationRequestMapper;
         private readonly IOAuthAccessTokenMapper _oAuthAccessTokenMapper;
-        private readonly IAuthenticationService _authenticateService;
+        private readonly IAuthenticationService _authenticationService;
 
         public AuthenticationServiceFacade(IAuthenticationRequestMapper authenticationRequestMapper,
-            IOAuthAccessTokenMapper oAuthAccessTokenMapper, IAuthenticationService authenticateService)
+            IOAuthAccessTokenMapper oAuthAccessTokenMapper, IAuthenticationService authenticationService)
         {
             _authenticationRequestMapper = authenticationRequestMapper;
             _oAuthAccessTokenMapper = oAuthAccessTokenMapper;
-            _authenticateService = authenticateService;
+            _authenticationService = authenticationService;
         }
 
         public async Task AuthenticateAsync(OAuthCredentials oAuthCredentials)
         {
             AuthenticationRequest request = _authenticationRequestMapper.FromOAuthCredentials(oAuthCredentials);
-            await _authenticateService.AuthenticateAsync(request);
+            await _authenticationService.AuthenticateAsync(request);
         }
 
         public async Task<OAuthRefreshToken> GetRefreshTokenAsync()
-            => _oAuthAccessTokenMapper.ToOAuthRefreshToken(await _authenticateService.GetOAuthAccessTokenAsync());
+            => _oAuthAccessTokenMapper.ToOAuthRefreshToken(await _authenticationService.GetOAuthAccessTokenAsync());
 
         public async Task RefreshTokenAsync(OAuthRefreshToken oAuthRefreshToken)
         {
-            await _authenticateService.RefreshTokenAsync(oAuthRefreshToken);
+            await _authenticationService.RefreshTokenAsync(oAuthRefreshToken);
         }
 
         public async Task<OneTimeToken> GetOneTimeTokenAsync()
-            => await _authenticateService.GetOneTimeTokenAsync();
+            => await _authenticationService.GetOneTimeTokenAsync();
 
         public async Task<OAuthAccessToken> GetOAuthAccessTokenAsync()
-            => await _authenticateService.GetOAuthAccessTokenAsync();
+            => await _authenticationService.GetOAuthAccessTokenAsync();
     }
 }

@@ -66,9 +66,8 @@ namespace TorveRix.Sdk.Api.Facade
             if (cardReader == null)
                 throw new InvalidOperationException("No USB devices found");
 
-            StartCardTransactionResponse result = await StartTransactionAsync(cardReader, signatureCallback,
+            return await StartTransactionAsync(cardReader, signatureCallback,
                 cancelPaymentToken, request);
-            return result;
         }
 
         public async Task<StartCardTransactionResponse> MakePaymentUsingUsbReaderAsync(Device.Facade.Dto.SerialDeviceInformation serialDeviceInformation,
@@ -83,9 +82,8 @@ namespace TorveRix.Sdk.Api.Facade
             if (cardReader == null)
                 throw new InvalidOperationException("No USB devices found");
 
-            StartCardTransactionResponse result = await StartTransactionAsync(cardReader, signatureCallback,
+            return await StartTransactionAsync(cardReader, signatureCallback,
                 cancelPaymentToken, request);
-            return result;
         }
 
         public async Task<StartCardTransactionResponse> MakePaymentUsingBluetoothReaderAsync(
@@ -102,9 +100,8 @@ namespace TorveRix.Sdk.Api.Facade
             if (cardReader == null)
                 throw new InvalidOperationException("No Bluetooth AIR devices found");
 
-            StartCardTransactionResponse result = await StartTransactionAsync(cardReader, signatureCallback,
+            return await StartTransactionAsync(cardReader, signatureCallback,
                 cancelPaymentToken, request);
-            return result;
         }
     }
 }
