@@ -13,17 +13,17 @@ namespace TorveRix.Sdk.Api
 
         public static void LogJsonPost(string url, string path, object data, bool isResponse)
         {
-            if (!File.Exists(LogFilePath))
-            {
-                using (File.Create(LogFilePath))
-                {
-                }
-            }
-
             path = string.IsNullOrEmpty(path) ? string.Empty : path;
 
             try
             {
+                if (!File.Exists(LogFilePath))
+                {
+                    using (File.Create(LogFilePath))
+                    {
+                    }
+                }
+
                 using (var fs = new FileStream(LogFilePath, FileMode.Append, FileAccess.Write))
                 {
                     var sw = new StreamWriter(fs);
@@ -42,17 +42,17 @@ namespace TorveRix.Sdk.Api
 
         public static void LogJsonGet(string url, string path, object data, bool isResponse)
         {
-            if (!File.Exists(LogFilePath))
-            {
-                using (File.Create(LogFilePath))
-                {
-                }
-            }
-
             path = string.IsNullOrEmpty(path) ? string.Empty : path;
 
             try
             {
+                if (!File.Exists(LogFilePath))
+                {
+                    using (File.Create(LogFilePath))
+                    {
+                    }
+                }
+
                 using (var fs = new FileStream(LogFilePath, FileMode.Append, FileAccess.Write))
                 {
                     var sw = new StreamWriter(fs);

@@ -6,7 +6,8 @@ namespace TorveRix.Sdk.Shared
     {
         public byte[] ComputeSHA256Hash(byte[] buffer)
         {
-            return SHA256.Create().ComputeHash(buffer);
+            using (var sha256 = SHA256.Create())
+                return sha256.ComputeHash(buffer);
         }
     }
 }

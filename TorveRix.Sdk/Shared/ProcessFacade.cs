@@ -7,7 +7,8 @@ namespace TorveRix.Sdk.Shared
 
         public IFileVersionInfoFacade GetCurrentProcessFileVersionInfo()
         {
-            return new FileVersionInfoFacade() { UnderlyingObject = Process.GetCurrentProcess().MainModule.FileVersionInfo };
+            using (var process = Process.GetCurrentProcess())
+                return new FileVersionInfoFacade() { UnderlyingObject = process.MainModule.FileVersionInfo };
         }
     }
 }

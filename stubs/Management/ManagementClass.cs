@@ -12,7 +12,7 @@ namespace System.Management
     {
     }
 
-    public class ManagementClass
+    public class ManagementClass : IDisposable
     {
         private const string Dmi = "/sys/class/dmi/id/";
         private const string Net = "/sys/class/net/";
@@ -29,6 +29,11 @@ namespace System.Management
         public ManagementClass(string path)
         {
             _path = path;
+        }
+
+        /// <summary>Nothing to release: the instances are read from files, not from a WMI connection.</summary>
+        public void Dispose()
+        {
         }
 
         public ManagementObjectCollection GetInstances()
@@ -134,7 +139,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly ManagementBaseObject[] _instances;
 
@@ -144,6 +149,10 @@ namespace System.Management
         }
 
         public IEnumerator GetEnumerator() => _instances.GetEnumerator();
+
+        public void Dispose()
+        {
+        }
     }
 
     /// <summary>A WMI instance; its properties enumerate in WMI's order, by name ignoring case.</summary>

@@ -114,10 +114,10 @@ namespace TorveRix.Sdk.Device.Reader
                 if (communicationErrorMessage != null)
                     continue;
 
-                var cmdTimeoutToken = new CancellationTokenSource();
+                using var cmdTimeoutToken = new CancellationTokenSource();
                 cmdTimeoutToken.CancelAfter(timeoutMillis);
 
-                var ackTimeoutToken = new CancellationTokenSource();
+                using var ackTimeoutToken = new CancellationTokenSource();
                 ackTimeoutToken.CancelAfter(AckTimeoutMillis);
 
                 byte[] dataToParse = new byte[0];

@@ -18,7 +18,8 @@ namespace TorveRix.Sdk.Environment.Wmi
         public List<IManagementBaseObjectFacade> GetInstances(string path)
         {
             var managementObjectFacadeCollection = new List<IManagementBaseObjectFacade>();
-            ManagementObjectCollection managementObjectCollection = new ManagementClass(path).GetInstances();
+            using var managementClass = new ManagementClass(path);
+            using ManagementObjectCollection managementObjectCollection = managementClass.GetInstances();
             foreach (ManagementBaseObject currentManagementObject in managementObjectCollection)
             {
                 managementObjectFacadeCollection.Add(new ManagementBaseObjectFacade

@@ -169,6 +169,7 @@ namespace TorveRix.Sdk.Device.Reader.Connection
             //using another thread to provide the illusion of using the same flow
 
             //don't wait for ack -> move on
+            _pollingStarted = true;
             System.Threading.Tasks.Task.Run(() => StartByteStreamHandler());
         }
 
@@ -330,7 +331,6 @@ namespace TorveRix.Sdk.Device.Reader.Connection
         // however under Bluetooth 2.6.11<3.0.9 the manager does not always respect this rule.
         private void HandleDirectGattByteStream()
         {
-            _pollingStarted = true;
             while (_pollingStarted)
             {
                 _quietPollingPeriodTimer.WaitOne(DirectPollerQuietPeriodTimeout); // give reader time to receive data

@@ -87,11 +87,21 @@ namespace TorveRix.Sdk.Device.Reader.Connection
         }
 
         /// <summary>
-        /// Starts a fresh connection (a payment disposes its reader's connection) and hands it to the reader factory.
+        /// Starts a fresh connection (a payment disposes its reader's connection) and hands it to the reader factory;
+        /// a connection that fails to start is disposed.
         /// </summary>
         private async Task<ICardReader> OpenReaderAsync(IBaseConnection connection)
         {
-            await connection.StartAsync().ConfigureAwait(false);
+            try
+            {
+                await connection.StartAsync().ConfigureAwait(false);
+            }
+            catch
+            {
+                connection.Dispose();
+                throw;
+            }
+
             return ReaderFactory.GetReader(connection);
         }
     }

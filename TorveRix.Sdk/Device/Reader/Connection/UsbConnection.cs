@@ -116,7 +116,8 @@ namespace TorveRix.Sdk.Device.Reader.Connection
                 }
                 catch (Exception)
                 {
-                    // the serial device was closed or unplugged: stop reading
+                    // the serial device was closed or unplugged: stop reading, and stop the connection if it was unplugged
+                    StopAsync();
                 }
             }
         }
