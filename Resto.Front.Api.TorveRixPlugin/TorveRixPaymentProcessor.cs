@@ -185,7 +185,7 @@ namespace Resto.Front.Api.TorveRixPlugin
             try
             {
                 var token = TorveRixPlugin.TorveRix.Authentication.GetOAuthAccessTokenAsync().Result;
-                WebClient webClient = new WebClient()
+                using WebClient webClient = new WebClient()
                 {
                     Encoding = UTF8Encoding.UTF8,
                     Headers = { ["Authorization"] = "Bearer " + token.AccessToken }
@@ -270,7 +270,7 @@ namespace Resto.Front.Api.TorveRixPlugin
 
         public void Dispose()
         {
-
+            payment.Dispose();
         }
 
         public void ReturnPaymentWithoutOrder(decimal sum, Guid paymentTypeId, IPointOfSale pointOfSale, IUser cashier, IReceiptPrinter printer, IViewManager viewManager)

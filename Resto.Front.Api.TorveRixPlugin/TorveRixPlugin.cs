@@ -105,7 +105,7 @@ namespace Resto.Front.Api.TorveRixPlugin
 
         private static bool IsWindows10()
         {
-            var reg = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion");
+            using var reg = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion");
             var productName = (string)reg.GetValue("ProductName");
 
             return productName.StartsWith("Windows 10");
